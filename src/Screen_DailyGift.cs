@@ -1,0 +1,121 @@
+using UnityEngine;
+using System.Collections;
+using UnityEngine.UI;
+
+public class Screen_DailyGift : MonoBehaviour
+{
+    public Button M_bButton1;
+    public Button M_bButton2;
+    public Button M_bButton3;
+
+    public GameObject m_objMess;
+
+    void Start()
+    {
+        HearingButton();
+    }
+
+    void HearingButton()
+    {
+        M_bButton1.onClick.AddListener(() => { SetButton(M_bButton1); });
+        M_bButton2.onClick.AddListener(() => { SetButton(M_bButton2); });
+        M_bButton3.onClick.AddListener(() => { SetButton(M_bButton3); });
+    }
+
+    /// <summary>
+    /// The chosen button is enlarged to 1.1 and kept white, while the other two shrink to 0.9 and
+    /// turn gray. The gem reward is random, so it does not depend on which button was picked.
+    /// </summary>
+    void SetButton(Button pButton)
+    {
+        if (pButton == M_bButton1)
+        {
+            M_bButton1.transform.localScale = Vector3.one * 1.1f;
+            M_bButton2.transform.localScale = Vector3.one * 0.9f;
+            M_bButton3.transform.localScale = Vector3.one * 0.9f;
+
+            M_bButton1.GetComponent<Image>().color = Color.white;
+            M_bButton2.GetComponent<Image>().color = Color.gray;
+            M_bButton3.GetComponent<Image>().color = Color.gray;
+        }
+        else if (pButton == M_bButton2)
+        {
+            M_bButton1.transform.localScale = Vector3.one * 0.9f;
+            M_bButton2.transform.localScale = Vector3.one * 1.1f;
+            M_bButton3.transform.localScale = Vector3.one * 0.9f;
+
+            M_bButton1.GetComponent<Image>().color = Color.gray;
+            M_bButton2.GetComponent<Image>().color = Color.white;
+            M_bButton3.GetComponent<Image>().color = Color.gray;
+        }
+        else if (pButton == M_bButton3)
+        {
+            M_bButton1.transform.localScale = Vector3.one * 0.9f;
+            M_bButton2.transform.localScale = Vector3.one * 0.9f;
+            M_bButton3.transform.localScale = Vector3.one * 1.1f;
+
+            M_bButton1.GetComponent<Image>().color = Color.gray;
+            M_bButton2.GetComponent<Image>().color = Color.gray;
+            M_bButton3.GetComponent<Image>().color = Color.white;
+        }
+
+        Button_Gift();
+    }
+
+    public void Button_Gift()
+    {
+        // The integer Random.Range excludes its upper bound, so this returns 1, 2 or 3 with equal
+        // chance.
+        switch (Random.Range(1, 4))
+        {
+            case 1:
+                StartCoroutine(GetCoinAndClose(TheGameConfig.GIFT_COIN_1));
+                break;
+            case 2:
+                StartCoroutine(GetCoinAndClose(TheGameConfig.GIFT_COIN_2));
+                break;
+            case 3:
+                StartCoroutine(GetCoinAndClose(TheGameConfig.GIFT_COIN_3));
+                break;
+        }
+    }
+
+    /// <summary>
+    /// Resets the three buttons to scale 1 and white each time the screen opens. SetAsLastSibling
+    /// draws it above its sibling UI.
+    /// </summary>
+    void OnEnable()
+    {
+        m_objMess.SetActive(false);
+
+        transform.SetAsLastSibling();
+        M_bButton1.transform.localScale = Vector3.one;
+        M_bButton2.transform.localScale = Vector3.one;
+        M_bButton3.transform.localScale = Vector3.one;
+
+        M_bButton1.GetComponent<Image>().color = Color.white;
+        M_bButton2.GetComponent<Image>().color = Color.white;
+        M_bButton3.GetComponent<Image>().color = Color.white;
+    }
+
+    IEnumerator GetCoinAndClose(int pCoin)
+    {
+        m_objMess.SetActive(true);
+        m_objMess.GetComponentInChildren<Text>().text = "You get " + pCoin + " GEMS!";
+        // The font size follows screen width. For example, a 1080-pixel-wide screen gives a size
+        // of 36.
+        m_objMess.GetComponentInChildren<Text>().fontSize = Screen.width / 30;
+
+        yield return new WaitForSeconds(1.5f);
+
+        // Gems are added and saved only after the 1.5 s message delay. If the screen is disabled
+        // first, the coroutine stops and the gems are not granted.
+        TheCoinAndGem.Instance.GEM_USER += pCoin;
+        TheCoinAndGem.Instance.SaveGemUser(TheCoinAndGem.Instance.GEM_USER);
+        TheBarTop.Instance.ShowGem();
+        TheBarTop.Instance.TurnOnAnimationText(pCoin, true);
+        yield return new WaitForSeconds(2);
+        // The screen is closed through the world-selection owner, which then disables this object.
+        Main_WorldSelection.Instance.m_objScreenGiftDaily.SetActive(false);
+    }
+}

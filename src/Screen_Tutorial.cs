@@ -1,0 +1,58 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class Screen_Tutorial : MonoBehaviour {
+    public Sprite[] m_arrSpriteTutorial;
+    public Image m_imSprite;
+    int m_fIndex;
+    public Text m_txtContent, m_buNext, m_buBack, m_buSkip;
+
+    void Start() {
+        m_buNext.fontSize = Screen.width / 35;
+        m_buBack.fontSize = Screen.width / 35;
+        m_buSkip.fontSize = Screen.width / 35;
+    }
+
+    void OnEnable() {
+        m_fIndex = 0;
+        transform.SetAsLastSibling();
+        m_txtContent.fontSize = Screen.width / 20;
+    }
+
+    public void Button_Next() {
+        TheAudio.Instance_So.Click(1);
+        m_fIndex++;
+        // Index wraps from the last slide back to 0, so Next cycles endlessly.
+        if (m_fIndex == m_arrSpriteTutorial.Length) {
+            m_fIndex = 0;
+        }
+        m_imSprite.sprite = m_arrSpriteTutorial[m_fIndex];
+        // Only the first two slides have captions; other slides keep the previous text.
+        if (m_fIndex == 0) {
+            m_txtContent.text = "HOW TO GET OUR SOLDIERS !";
+        } else if (m_fIndex == 1) {
+            m_txtContent.text = "HOW TO UPGRADE SOLDIERS !";
+        }
+    }
+
+    public void Button_Back() {
+        TheAudio.Instance_So.Click(1);
+        m_fIndex--;
+        // Back from the first slide wraps to the last one.
+        if (m_fIndex == -1) {
+            m_fIndex = m_arrSpriteTutorial.Length - 1;
+        }
+        m_imSprite.sprite = m_arrSpriteTutorial[m_fIndex];
+        if (m_fIndex == 0) {
+            m_txtContent.text = "HOW TO GET OUR SOLDIERS !";
+        } else if (m_fIndex == 1) {
+            m_txtContent.text = "HOW TO UPGRADE SOLDIERS !";
+        }
+    }
+
+    public void Button_Skip() {
+        TheAudio.Instance_So.Click(1);
+        // Skip only hides the screen; OnEnable resets the index to 0 next time it opens.
+        this.gameObject.SetActive(false);
+    }
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class TheIndexLevelManager : MonoBehaviour {
+	public static int INDEX_LEVEL = 0;
+	public static int INDEX_WORKD;
+}
