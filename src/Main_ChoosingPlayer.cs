@@ -19,8 +19,8 @@ public class Main_ChoosingPlayer : MonoBehaviour
 
     public void Bu_LevelUp(int pPrice = 20)
     {
-        // Upgrades stop at level7, so at the cap the button does nothing.
-        if (m_objPlayer.GetComponent<ThePlayer>().m_eLevel < ThePlayer.LEVEL.level7)
+        // Upgrades stop at Level_7, so at the cap the button does nothing.
+        if (m_objPlayer.GetComponent<ThePlayer>().m_eLevel < ThePlayer.LEVEL.Level_7)
         {
             if (pPrice <= Main_Gameplay.Instance.m_iCurrentCoin)//if have enough money to buy
             {

@@ -7,9 +7,9 @@ public class Skill_LevelUp : MonoBehaviour {
         // Only objects tagged "isPlayer" and carrying ThePlayer are levelled.
         if (other.gameObject.tag == "isPlayer") {
             pThePlayer = other.gameObject.GetComponent<ThePlayer>();
-            // Players above LEVEL_6 are left unchanged; otherwise the level goes up one step per
+            // Players above Level_6 are left unchanged; otherwise the level goes up one step per
             // pickup.
-            if (pThePlayer.m_eLevel > ThePlayer.LEVEL.LEVEL_6) {
+            if (pThePlayer.m_eLevel > ThePlayer.LEVEL.Level_6) {
                 return;
             }
             pThePlayer.m_eLevel += 1;
