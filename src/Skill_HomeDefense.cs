@@ -6,8 +6,8 @@ public class Skill_HomeDefense : MonoBehaviour {
 
 	public GameObject[] m_arrExplosion;
 
-	// Use this for initialization
-	void Start () {
+	// Runs on every use, since the skill re-activates this object each time.
+	void OnEnable () {
 		StartCoroutine (Wait ());
 	}
 

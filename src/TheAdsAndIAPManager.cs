@@ -172,5 +172,6 @@ public class TheAdsAndIAPManager : MonoBehaviour {
     }
 
     public void Function_ShareFacebook(string _link) {
+        Application.OpenURL("https://www.facebook.com/sharer/sharer.php?u=" + System.Uri.EscapeDataString(_link));
     }
 }
