@@ -19,16 +19,15 @@ public static class Program
         }
         Scenes.Boot(_eEdition);
         string _strLine;
-        while (!Engine.Quitting && (_strLine = Console.ReadLine()) != null) {
-            string[] _arrWord = _strLine.Split(' ', StringSplitOptions.RemoveEmptyEntries);
-            if (_arrWord.Length > 0) Command(_arrWord);
-        }
+        while (!Engine.Quitting && (_strLine = Console.ReadLine()) != null) Command(_strLine);
     }
 
-    static void Command(string[] pWord)
+    public static void Command(string pLine)
     {
-        float[] _arrNumber = pWord.Skip(1).Select(w => float.TryParse(w, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out float f) ? f : float.NaN).ToArray();
-        switch (pWord[0]) {
+        string[] _arrWord = pLine.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+        if (_arrWord.Length == 0) return;
+        float[] _arrNumber = _arrWord.Skip(1).Select(w => float.TryParse(w, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out float f) ? f : float.NaN).ToArray();
+        switch (_arrWord[0]) {
             case "wait":
                 Engine.Run(_arrNumber[0]);
                 break;
@@ -39,9 +38,9 @@ public static class Program
                 Swipe(_arrNumber[0], _arrNumber[1], _arrNumber[2], _arrNumber[3]);
                 break;
             case "click":
-                Button _bu = Engine.AllObjects.Where(o => o.activeInHierarchy && o.name == pWord[1]).Select(o => o.GetComponent<Button>()).FirstOrDefault(b => b != null);
+                Button _bu = Engine.AllObjects.Where(o => o.activeInHierarchy && o.name == _arrWord[1]).Select(o => o.GetComponent<Button>()).FirstOrDefault(b => b != null);
                 if (_bu == null) {
-                    Console.WriteLine("No active button named " + pWord[1]);
+                    Console.WriteLine("No active button named " + _arrWord[1]);
                     break;
                 }
                 _bu.onClick.Invoke();
