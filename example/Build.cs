@@ -63,15 +63,22 @@ public static class Build
     }
 
     /// <summary>
-    /// A button with its image and, given a label, a child Text; pClick is what the Inspector wires.
+    /// A button with its image; pClick is what the Inspector wires.
     /// </summary>
-    public static Button Button(string pName, Transform pParent, UnityAction pClick = null, string pLabel = null)
+    public static Button Button(string pName, Transform pParent, UnityAction pClick = null)
     {
         GameObject _obj = Obj(pName, pParent);
         _obj.AddComponent<Image>();
         Button _bu = _obj.AddComponent<Button>();
         if (pClick != null) _bu.onClick.AddListener(pClick);
-        if (pLabel != null) Label(pName + "_Text", _obj.transform, pLabel);
+        return _bu;
+    }
+
+    // The same, with its caption in a child Text named after it.
+    public static Button Button(string pName, Transform pParent, string pCaption, out Text pText, UnityAction pClick = null)
+    {
+        Button _bu = Button(pName, pParent, pClick);
+        pText = Label(pName + "_Text", _bu.transform, pCaption);
         return _bu;
     }
 

@@ -188,17 +188,13 @@ public static class Scenes
         Screen_Setting _setting = Add<Screen_Setting>(Hidden(Obj("Screen_Setting", pCanvas)));
         Transform t = _setting.transform;
         _setting.m_txtTitle = Label("Text_SettingTitle", t, "SETTINGS");
-        _setting.m_buMusic = Button("Button_Music", t);
-        _setting.m_txtMusic = Label("Text_Music", _setting.m_buMusic.transform);
-        _setting.m_buSound = Button("Button_Sound", t);
-        _setting.m_txtSound = Label("Text_Sound", _setting.m_buSound.transform);
-        _setting.m_buFacebook = Button("Button_SettingFacebook", t);
-        _setting.m_txtFacebook = Label("Text_Facebook", _setting.m_buFacebook.transform, "SHARE");
-        _setting.m_buLikeUs = Button("Button_LikeUs", t);
-        _setting.m_txtLikeUs = Label("Text_LikeUs", _setting.m_buLikeUs.transform, "RATE US");
+        _setting.m_buMusic = Button("Button_Music", t, "", out _setting.m_txtMusic);
+        _setting.m_buSound = Button("Button_Sound", t, "", out _setting.m_txtSound);
+        _setting.m_buFacebook = Button("Button_SettingFacebook", t, "SHARE", out _setting.m_txtFacebook);
+        _setting.m_buLikeUs = Button("Button_LikeUs", t, "RATE US", out _setting.m_txtLikeUs);
 
         GameObject _objAbout = Hidden(Obj("About", t));
-        _setting.m_txtAbout = Label("Text_About", Button("Button_About", t, () => _setting.ShowScreen(_objAbout)).transform, "ABOUT");
+        Button("Button_About", t, "ABOUT", out _setting.m_txtAbout, () => _setting.ShowScreen(_objAbout));
         _setting.m_sptLogoAbout = Obj("Logo", _objAbout.transform).AddComponent<Image>();
         _setting.m_txtAbout_Title = Label("Text_AboutTitle", _objAbout.transform, "ABOUT");
         _setting.m_txtAbout_Soldatia = Label("Text_AboutStudio", _objAbout.transform, "STUDIO");
@@ -207,11 +203,10 @@ public static class Scenes
         Button("Button_AboutClose", _objAbout.transform, () => _setting.HideScreen(_objAbout));
 
         GameObject _objNote = Hidden(Obj("Note", t));
-        _setting.m_txtResetGame = Label("Text_ResetGame", Button("Button_ResetGame", t, () => _setting.ShowScreen(_objNote)).transform, "RESET GAME");
+        Button("Button_ResetGame", t, "RESET GAME", out _setting.m_txtResetGame, () => _setting.ShowScreen(_objNote));
         _setting.m_txtNote_Tit = Label("Text_NoteTitle", _objNote.transform, "RESET");
         _setting.m_txtNote_Content = Label("Text_NoteContent", _objNote.transform, "ALL PROGRESS WILL BE LOST !");
-        _setting.m_buResetGame = Button("Button_ResetContinue", _objNote.transform);
-        _setting.m_txtNote_Continue = Label("Text_NoteContinue", _setting.m_buResetGame.transform, "CONTINUE");
+        _setting.m_buResetGame = Button("Button_ResetContinue", _objNote.transform, "CONTINUE", out _setting.m_txtNote_Continue);
         Button("Button_ResetCancel", _objNote.transform, () => _setting.HideScreen(_objNote));
         Button("Button_SettingClose", t, () => _setting.HideScreen(_setting.gameObject));
         return _setting.gameObject;
@@ -223,8 +218,8 @@ public static class Scenes
         Transform t = _iap.transform;
         _iap.m_imTitle = Obj("Title", t).AddComponent<Image>();
         _iap.m_buBack = Button("Button_IAPBack", t, () => _iap.HidePopup(_iap.gameObject));
-        Button("Button_Coins", t, _iap.Button_ShowCoins, "GEMS");
-        Button("Button_Boosts", t, _iap.Button_ShowBoosts, "BOOSTS");
+        Button("Button_Coins", t, "GEMS", out _, _iap.Button_ShowCoins);
+        Button("Button_Boosts", t, "BOOSTS", out _, _iap.Button_ShowBoosts);
         _iap.m_objCOINS = Obj("Coins", t);
         _iap.m_objBOOSTS = Obj("Boosts", t);
         for (TrackIAP.TYLE e = TrackIAP.TYLE.Coin_1; e <= TrackIAP.TYLE.FreeCoin; e++) {
@@ -247,8 +242,8 @@ public static class Scenes
         Screen_Quit _quit = Add<Screen_Quit>(Hidden(Obj("Screen_Quit", pCanvas)));
         Transform t = _quit.transform;
         _quit.m_txtContent = Label("Text_QuitContent", t, "DO YOU WANT TO QUIT ?");
-        _quit.m_txtLikeUs = Label("Text_QuitLike", Button("Button_QuitLike", t, _quit.Button_LikeUs).transform, "LIKE US");
-        _quit.m_txtQuitNow = Label("Text_QuitNow", Button("Button_QuitNow", t, _quit.Button_Quit).transform, "QUIT NOW");
+        Button("Button_QuitLike", t, "LIKE US", out _quit.m_txtLikeUs, _quit.Button_LikeUs);
+        Button("Button_QuitNow", t, "QUIT NOW", out _quit.m_txtQuitNow, _quit.Button_Quit);
         Button("Button_QuitBack", t, () => _quit.HidePopup(_quit.gameObject));
         return _quit.gameObject;
     }
@@ -348,8 +343,8 @@ public static class Scenes
         Transform _tranPopup = _game.m_objPopupProperties.transform;
         _game.m_txtPropertieNamePlayer = Label("Text_NamePlayer", _tranPopup);
         _game.m_imaPropertieBarDam = Obj("BarDam", _tranPopup).AddComponent<Image>();
-        Label("Text_LevelUp", Button("Button_LevelUp", _tranPopup, _game.PlayerProperities_LevelUp).transform);
-        Label("Text_Sell", Button("Button_Sell", _tranPopup, _game.PlayerProperities_Sell).transform);
+        Button("Button_LevelUp", _tranPopup, "", out _, _game.PlayerProperities_LevelUp);
+        Button("Button_Sell", _tranPopup, "", out _, _game.PlayerProperities_Sell);
         _game.m_objPopupTutorial = Tutorial(_tranCanvas);
         Add<TheLevel>("TheLevel", null);
 
@@ -375,7 +370,7 @@ public static class Scenes
     // A skill button with its count label and the dark overlay that shows its cool-down.
     static Button SkillButton(string pName, Transform pCanvas, out Image pBlack)
     {
-        Button _bu = Button(pName, pCanvas, null, "");
+        Button _bu = Button(pName, pCanvas, "", out _);
         pBlack = Obj(pName + "_Black", _bu.transform).AddComponent<Image>();
         return _bu;
     }
@@ -388,9 +383,9 @@ public static class Scenes
         _tutorial.m_imSprite = Obj("Slide", t).AddComponent<Image>();
         _tutorial.m_imSprite.sprite = _tutorial.m_arrSpriteTutorial[0];
         _tutorial.m_txtContent = Label("Text_Tutorial", t, "HOW TO GET OUR SOLDIERS !");
-        _tutorial.m_buNext = Label("Text_Next", Button("Button_Next", t, _tutorial.Button_Next).transform, "NEXT");
-        _tutorial.m_buBack = Label("Text_Back", Button("Button_Back", t, _tutorial.Button_Back).transform, "BACK");
-        _tutorial.m_buSkip = Label("Text_Skip", Button("Button_Skip", t, _tutorial.Button_Skip).transform, "SKIP");
+        Button("Button_Next", t, "NEXT", out _tutorial.m_buNext, _tutorial.Button_Next);
+        Button("Button_Back", t, "BACK", out _tutorial.m_buBack, _tutorial.Button_Back);
+        Button("Button_Skip", t, "SKIP", out _tutorial.m_buSkip, _tutorial.Button_Skip);
         return _tutorial.gameObject;
     }
 
@@ -401,9 +396,9 @@ public static class Scenes
         _shop.m_objScreenIAP = pIAP;
         _shop.m_txtContent_1 = Label("Text_ShopContent_1", t, "NOT ENOUGH COINS !");
         _shop.m_txtContent_2 = Label("Text_ShopContent_2", t, "BUY WITH GEMS ?");
-        _shop.m_txtButGem = Label("Text_ShopGem", Button("Button_ShopBuy", t, _shop.Buy).transform);
-        _shop.m_txtBack = Label("Text_ShopBack", Button("Button_ShopBack", t, () => _shop.HidePopup(_shop.gameObject)).transform, "BACK");
-        Button("Button_ShopIAP", t, _shop.ButtonIAP, "GET GEMS");
+        Button("Button_ShopBuy", t, "", out _shop.m_txtButGem, _shop.Buy);
+        Button("Button_ShopBack", t, "BACK", out _shop.m_txtBack, () => _shop.HidePopup(_shop.gameObject));
+        Button("Button_ShopIAP", t, "GET GEMS", out _, _shop.ButtonIAP);
         return _shop.gameObject;
     }
 
@@ -412,19 +407,13 @@ public static class Scenes
         Screen_Pause _pause = Add<Screen_Pause>(Hidden(Obj("Screen_Pause", pCanvas)));
         Transform t = _pause.transform;
         _pause.m_txtTitle = Label("Text_PauseTitle", t, "PAUSE");
-        _pause.m_buResume = Button("Button_Resume", t);
-        _pause.m_txtResume = Label("Text_Resume", _pause.m_buResume.transform, "RESUME");
-        _pause.m_buRestart = Button("Button_Restart", t);
-        _pause.m_txtRestart = Label("Text_Restart", _pause.m_buRestart.transform, "RESTART");
-        _pause.m_buLevelSelection = Button("Button_LevelSelection", t);
-        _pause.m_txtLevelSelection = Label("Text_LevelSelection", _pause.m_buLevelSelection.transform, "LEVELS");
-        _pause.m_buMenu = Button("Button_Menu", t);
-        _pause.m_txtMenu = Label("Text_Menu", _pause.m_buMenu.transform, "MENU");
-        _pause.m_buMusic = Button("Button_PauseMusic", t);
-        _pause.m_txtMusic = Label("Text_PauseMusic", _pause.m_buMusic.transform);
-        _pause.m_buSound = Button("Button_PauseSound", t);
-        _pause.m_txtSound = Label("Text_PauseSound", _pause.m_buSound.transform);
-        _pause.m_buTutorial = Button("Button_Tutorial", t, null, "TUTORIAL");
+        _pause.m_buResume = Button("Button_Resume", t, "RESUME", out _pause.m_txtResume);
+        _pause.m_buRestart = Button("Button_Restart", t, "RESTART", out _pause.m_txtRestart);
+        _pause.m_buLevelSelection = Button("Button_LevelSelection", t, "LEVELS", out _pause.m_txtLevelSelection);
+        _pause.m_buMenu = Button("Button_Menu", t, "MENU", out _pause.m_txtMenu);
+        _pause.m_buMusic = Button("Button_PauseMusic", t, "", out _pause.m_txtMusic);
+        _pause.m_buSound = Button("Button_PauseSound", t, "", out _pause.m_txtSound);
+        _pause.m_buTutorial = Button("Button_Tutorial", t, "TUTORIAL", out _);
         return _pause.gameObject;
     }
 
@@ -445,12 +434,9 @@ public static class Scenes
         _win.m_txtContent_3 = Label("Text_GemTitle", t, "GEMS:");
         _win.m_txtContent_4 = Label("Text_WinCoin", t);
         _win.m_txtContent_5 = Label("Text_WinGem", t);
-        _win.m_buRestart = Button("Button_WinRestart", t);
-        _win.m_txtRestart = Label("Text_WinRestart", _win.m_buRestart.transform, "RESTART");
-        _win.m_buLevelSelection = Button("Button_WinLevelSelection", t);
-        _win.m_txtLevelSelection = Label("Text_WinLevelSelection", _win.m_buLevelSelection.transform, "LEVELS");
-        _win.m_buMenu = Button("Button_WinMenu", t);
-        _win.m_txtMenu = Label("Text_WinMenu", _win.m_buMenu.transform, "MENU");
+        _win.m_buRestart = Button("Button_WinRestart", t, "RESTART", out _win.m_txtRestart);
+        _win.m_buLevelSelection = Button("Button_WinLevelSelection", t, "LEVELS", out _win.m_txtLevelSelection);
+        _win.m_buMenu = Button("Button_WinMenu", t, "MENU", out _win.m_txtMenu);
         return _win.gameObject;
     }
 
@@ -461,18 +447,15 @@ public static class Scenes
         _lose.m_txtTitle = Label("Text_LoseTitle", t, "DEFEAT");
         _lose.m_txtGetLife_1 = Label("Text_GetLife_1", t, "GET MORE HEARTS ?");
         _lose.m_txtGetLife_2 = Label("Text_GetLife_2", t, "OR WATCH A VIDEO");
-        _lose.m_buRestart = Button("Button_LoseRestart", t);
-        _lose.m_txtRestart = Label("Text_LoseRestart", _lose.m_buRestart.transform, "RESTART");
-        _lose.m_buLevelSelection = Button("Button_LoseLevelSelection", t);
-        _lose.m_txtLevelSelection = Label("Text_LoseLevelSelection", _lose.m_buLevelSelection.transform, "LEVELS");
+        _lose.m_buRestart = Button("Button_LoseRestart", t, "RESTART", out _lose.m_txtRestart);
+        _lose.m_buLevelSelection = Button("Button_LoseLevelSelection", t, "LEVELS", out _lose.m_txtLevelSelection);
         _lose.m_buLevelSelection2 = Button("Button_LoseLevelSelection2", t);
-        _lose.m_buMenu = Button("Button_LoseMenu", t);
-        _lose.m_txtMenu = Label("Text_LoseMenu", _lose.m_buMenu.transform, "MENU");
-        _lose.m_WathchVideo = Button("Button_WatchVideo", t, null, "WATCH VIDEO");
-        _lose.m_buShowScreenNote = Button("Button_BuyLifeNote", t, null, "BUY HEARTS");
+        _lose.m_buMenu = Button("Button_LoseMenu", t, "MENU", out _lose.m_txtMenu);
+        _lose.m_WathchVideo = Button("Button_WatchVideo", t, "WATCH VIDEO", out _);
+        _lose.m_buShowScreenNote = Button("Button_BuyLifeNote", t, "BUY HEARTS", out _);
         _lose.m_objScreenNote = Obj("Note", t);
         Label("Text_Note", _lose.m_objScreenNote.transform);
-        _lose.m_buBuyLife = Button("Button_BuyLife", _lose.m_objScreenNote.transform, null, "");
+        _lose.m_buBuyLife = Button("Button_BuyLife", _lose.m_objScreenNote.transform, "", out _);
         return _lose.gameObject;
     }
 }

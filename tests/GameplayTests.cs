@@ -52,7 +52,7 @@ public class GameplayTests : GameTest
         Do("tap -1 1.5", "click Choose_CanonAirplane", "tap 2 -1.5", "click Choose_Canon");
         Assert.Equal(5, Game.m_iCurrentCoin);
         Assert.True(Shown("Screen_Shop"));
-        Assert.Equal("5", TextOf("Text_ShopGem"));
+        Assert.Equal("5", TextOf("Button_ShopBuy_Text"));
         Do("click Button_ShopBuy");
         Assert.Equal(5, Gems);
         Assert.Equal(5, Game.m_iCurrentCoin);
@@ -109,7 +109,7 @@ public class GameplayTests : GameTest
         Do("tap -5 0.5", "click Choose_Soldier_1", "tap -1 1.5", "click Choose_Rocket", "tap 2 -1.5", "click Choose_Canon", "tap -5 0.5");
         Assert.True(Shown("PopupProperties"));
         Assert.Equal("SOLDIER_1", TextOf("Text_NamePlayer"));
-        Assert.Equal("10 $", TextOf("Text_Sell"));
+        Assert.Equal("10 $", TextOf("Button_Sell_Text"));
         ThePlayer _soldier = Defender(ThePlayer.PLAYER_TYPE.Soldier_1);
         Do("click Button_LevelUp", "click Button_LevelUp");
         Assert.Equal(ThePlayer.LEVEL.Level_3, _soldier.m_eLevel);
@@ -220,8 +220,8 @@ public class GameplayTests : GameTest
         Assert.Equal(0, Time.timeScale);
         Assert.True(Shown("Screen_Pause"));
         Do("click Button_PauseMusic", "click Button_PauseSound");
-        Assert.Equal("Music off", TextOf("Text_PauseMusic"));
-        Assert.Equal("Sound off", TextOf("Text_PauseSound"));
+        Assert.Equal("Music off", TextOf("Button_PauseMusic_Text"));
+        Assert.Equal("Sound off", TextOf("Button_PauseSound_Text"));
         Assert.True(TheAudio.Instance_Mu.isMute());
         Do("click Button_Tutorial");
         Assert.True(Shown("Screen_Tutorial"));

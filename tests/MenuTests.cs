@@ -178,10 +178,10 @@ public class MenuTests : GameTest
     {
         ToWorldSelection();
         Do("click Button_Setting");
-        Assert.Equal("Music on", TextOf("Text_Music"));
+        Assert.Equal("Music on", TextOf("Button_Music_Text"));
         Do("click Button_Music", "click Button_Sound");
-        Assert.Equal("Music off", TextOf("Text_Music"));
-        Assert.Equal("Sound off", TextOf("Text_Sound"));
+        Assert.Equal("Music off", TextOf("Button_Music_Text"));
+        Assert.Equal("Sound off", TextOf("Button_Sound_Text"));
         Assert.True(TheAudio.Instance_Mu.isMute());
         Assert.Equal(0, PlayerPrefs.GetInt("Music"));
         Assert.Equal(0, PlayerPrefs.GetInt("Sound"));

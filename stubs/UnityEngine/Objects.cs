@@ -60,8 +60,6 @@ namespace UnityEngine
 
         public string tag = "Untagged";
 
-        public GameObject() : this("New Game Object") { }
-
         public GameObject(string name)
         {
             this.name = name;
@@ -139,7 +137,7 @@ namespace UnityEngine
 
         public GameObject gameObject { get { return m_gameObject; } }
         public Transform transform { get { return m_gameObject.transform; } }
-        public string tag { get { return m_gameObject.tag; } set { m_gameObject.tag = value; } }
+        public string tag { get { return m_gameObject.tag; } }
         public override string name { get { return m_gameObject.name; } set { m_gameObject.name = value; } }
 
         public T GetComponent<T>() where T : Component { return m_gameObject.GetComponent<T>(); }
@@ -176,10 +174,8 @@ namespace UnityEngine
         internal bool m_bDone;
     }
 
-    public class YieldInstruction { }
-
     // Waits in scaled time.
-    public sealed class WaitForSeconds : YieldInstruction
+    public sealed class WaitForSeconds
     {
         internal readonly float m_fSeconds;
         public WaitForSeconds(float seconds) { m_fSeconds = seconds; }

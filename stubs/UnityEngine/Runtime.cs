@@ -29,7 +29,7 @@ namespace UnityEngine
         public const int SystemSetting = -2;
     }
 
-    public enum RuntimePlatform { OSXPlayer, WindowsPlayer, IPhonePlayer, Android, LinuxPlayer }
+    public enum RuntimePlatform { OSXPlayer, IPhonePlayer, LinuxPlayer }
 
     public static class Application
     {
@@ -133,7 +133,7 @@ namespace UnityEngine
         /// A TextAsset from a file shipped under the Resources folder (the path without its
         /// extension), else an asset the host registered under the path, else null.
         /// </summary>
-        public static Object Load(string path)
+        static Object Load(string path)
         {
             TextAsset _text;
             if (s_dictText.TryGetValue(path, out _text)) return _text;
