@@ -97,16 +97,14 @@ public static class Prefabs
         _player.m_ePlayerType = pType;
         _player.m_spLevel = Sprites("Level", 7);
         _player.m_tranPlayer = Obj("Turret", _obj.transform).transform;
+        _player.m_tranLaser = Obj("Laser", _player.m_tranPlayer).transform;
+        _player.m_objBeamBullet = Hidden(Timed(Obj("Beam", _player.m_tranPlayer), 0.1f));
         _player.m_sLevel = Obj("Level", _obj.transform).AddComponent<SpriteRenderer>();
+        // The laser soldier's beam sounds as it shows.
+        if (pType == ThePlayer.PLAYER_TYPE.Soldier_1) _player.m_objBeamBullet.GetComponent<TheTimeLife>().pThePlayer = _player;
         if (pType == ThePlayer.PLAYER_TYPE.Rocket) {
             _player.m_objRocket = Hidden(Obj("Rocket", _obj.transform));
             _player.m_objRocket.AddComponent<TheRocket>().m_iDam = TheGameConfig.DAM_ROCKET_LEVEL_1;
-        } else {
-            _player.m_objBeamBullet = Hidden(Timed(Obj("Beam", _player.m_tranPlayer), 0.1f));
-        }
-        if (pType == ThePlayer.PLAYER_TYPE.Soldier_1) {
-            _player.m_tranLaser = Obj("Laser", _player.m_tranPlayer).transform;
-            _player.m_objBeamBullet.GetComponent<TheTimeLife>().pThePlayer = _player;
         }
         return _obj;
     }
