@@ -278,8 +278,8 @@ namespace UnityEngine
     [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
     public sealed class RequireComponent : Attribute
     {
-        public readonly Type m_Type0;
-        public RequireComponent(Type requiredComponent) { m_Type0 = requiredComponent; }
+        internal readonly Type m_typeRequired;
+        public RequireComponent(Type requiredComponent) { m_typeRequired = requiredComponent; }
     }
 
     // Names an Inspector context-menu entry for the method.

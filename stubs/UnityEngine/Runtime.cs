@@ -160,7 +160,7 @@ namespace UnityEngine
     public class TextAsset : Object
     {
         readonly string m_strText;
-        public TextAsset(string text) { m_strText = text; }
+        internal TextAsset(string text) { m_strText = text; }
         public string text { get { return m_strText; } }
     }
 
