@@ -149,16 +149,21 @@ public class Main_Gameplay : MonoBehaviour {
     }
     /// <summary>
     /// Advances to the next wave and spawns it, or records the win after the last wave. Nothing
-    /// happens while enemies of the current wave remain.
+    /// happens while enemies of the current wave remain; while the game is lost it waits, so a
+    /// bought life carries on from here.
     /// </summary>
     void Sub_LoadWave() {
+        if (TheGameStatus.Instance.m_eGamestatus == TheGameStatus.GAME_STATUS.Losing) {
+            LoadWave();
+            return;
+        }
         Debug.Log("LOAD WAVE!");
         m_txtWave.text = (m_iCurrentWave + 1) + " / " + (m_thePrefabLevel.m_iIIIINumOfWave).ToString();
         if (m_iTotalEnemyOnWave > 0) {
             return;
         }
         // The wave index is zero-based, so the final wave is m_iIIIINumOfWave - 1. Calling again
-        // after it counts as a win.
+        // after it, with the game not lost, counts as a win.
         if (m_iCurrentWave < m_thePrefabLevel.m_iIIIINumOfWave - 1) {
             m_iCurrentWave++;
             if (m_txtWave) {

@@ -293,6 +293,31 @@ public class GameplayTests : GameTest
     }
 
     [Fact]
+    public void A_game_lost_to_the_last_enemy_of_the_last_wave_stays_lost_until_a_life_is_bought()
+    {
+        ToGameplay();
+        Do("click Button_Start");
+        for (int i = 0; i < 400 && !(Game.m_iCurrentWave == 5 && Game.m_iTotalEnemyOnWave == 1); i++) {
+            foreach (TheEnemy e in All<TheEnemy>().Where(e => e.m_listRoad.Count > 0)) {
+                if (Game.m_iCurrentWave < 5 || Game.m_iTotalEnemyOnWave > 1) e.HitButllet(100000);
+            }
+            Do("wait 0.5");
+        }
+        Game.m_iCurrentHeart = 1;
+        PlayUntil(TheGameStatus.GAME_STATUS.Losing);
+        Do("wait 2");
+        Assert.Equal(TheGameStatus.GAME_STATUS.Losing, TheGameStatus.Instance.m_eGamestatus);
+        Assert.False(Shown("Screen_Win"));
+        Assert.Equal(0, Count("Analytics event: WIN"));
+        List<int> _listStar = new List<int>();
+        TheLoadXmlManager.LoadStarWorldfromXml(_listStar, 0);
+        Assert.Equal(0, _listStar[0]);
+
+        Do("click Button_BuyLifeNote", "click Button_BuyLife");
+        PlayUntil(TheGameStatus.GAME_STATUS.Winning);
+    }
+
+    [Fact]
     public void Tutorial_pages_wrap_both_ways_keep_the_last_caption_and_skip()
     {
         ToWorldSelection();
