@@ -52,7 +52,9 @@ public class TheRocket : MonoBehaviour {
 
 			_mtheEnemy = m_tranTarget.GetComponent<TheEnemy> ();
 
-			if (_mtheEnemy != null) {
+			// A dead enemy is only deactivated and keeps its place, so the rocket explodes there
+			// without hitting it again.
+			if (_mtheEnemy != null && _mtheEnemy.gameObject.activeInHierarchy) {
 				_mtheEnemy.HitButllet (m_iDam);
 			}
 

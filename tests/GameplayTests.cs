@@ -88,6 +88,23 @@ public class GameplayTests : GameTest
     }
 
     [Fact]
+    public void A_rocket_whose_target_dies_on_the_way_explodes_where_it_was_without_a_second_kill()
+    {
+        ToGameplay();
+        Do("tap -5 0.5", "click Choose_Rocket", "click Button_Start");
+        for (int f = 0; f < 60 * 30 && All<TheRocket>().Length == 0; f++) Engine.Step();
+        TheRocket _rocket = All<TheRocket>().Single();
+        Transform _tranTarget = _rocket.m_tranTarget;
+        _tranTarget.GetComponent<TheEnemy>().HitButllet(100000);
+        int _iKilled = Game.m_iKilled, _iCoin = Game.m_iCurrentCoin;
+        for (int f = 0; f < 60 * 10 && _rocket.gameObject.activeSelf; f++) Engine.Step();
+        Assert.False(_rocket.gameObject.activeSelf);
+        Assert.Equal(_tranTarget.position, _rocket.transform.position);
+        Assert.Equal(_iKilled, Game.m_iKilled);
+        Assert.Equal(_iCoin, Game.m_iCurrentCoin);
+    }
+
+    [Fact]
     public void A_vehicle_that_brings_soldiers_drops_them_where_it_dies()
     {
         ToGameplay();
