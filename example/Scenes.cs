@@ -142,8 +142,7 @@ public static class Scenes
                 GameObject _obj = Obj("Level_" + ((g - 1) * 15 + i + 1), _group.transform, -6 + 3 * (i % 5), 2.5f - 2.5f * (i / 5));
                 _obj.AddComponent<SpriteRenderer>();
                 Collider<BoxCollider2D>(_obj, false).size = Vector2.one * 1.5f;
-                // Open unless Init finds the level before it without stars, so level 1 starts open.
-                _obj.AddComponent<TheButtonLevel>().m_bUnlockedLevel = true;
+                _obj.AddComponent<TheButtonLevel>();
                 Obj("Dif", _obj.transform).AddComponent<SpriteRenderer>();
                 Obj("Number_" + _obj.name.Substring(6), _obj.transform).AddComponent<TextMesh>();
             }

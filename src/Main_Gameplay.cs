@@ -396,7 +396,7 @@ public class Main_Gameplay : MonoBehaviour {
 
             // Only the hit collider's tag is used to tell build spots, defenders and background
             // apart.
-            m_raycastHit = Physics2D.Raycast(new Vector2(InputMouse.x, InputMouse.y), (Vector2)(InputMouse + Vector3.forward * 50));
+            m_raycastHit = Physics2D.Raycast(new Vector2(InputMouse.x, InputMouse.y), Vector2.zero);
             if (m_raycastHit) {
                 // Taps are ignored while a popup is open.
                 if (!m_bShowPopUp) {

@@ -25,9 +25,13 @@ public class Screen_DailyGift : MonoBehaviour
     /// <summary>
     /// The chosen button is enlarged to 1.1 and kept white, while the other two shrink to 0.9 and
     /// turn gray. The gem reward is random, so it does not depend on which button was picked.
+    /// Once the message shows, the gift is taken and further taps are ignored.
     /// </summary>
     void SetButton(Button pButton)
     {
+        if (m_objMess.activeSelf)
+            return;
+
         if (pButton == M_bButton1)
         {
             M_bButton1.transform.localScale = Vector3.one * 1.1f;

@@ -30,6 +30,8 @@ public class Screen_Lose : MonoBehaviour
 	public Text m_txtLevelSelection;
 	public Text m_txtMenu;
 
+	bool m_bBuyingLife;
+
 	void Start ()
 	{
 		// Set before anything else so ReloadGameplay_WatchAds can be started through Instance once
@@ -91,10 +93,10 @@ public class Screen_Lose : MonoBehaviour
 			m_objScreenNote.GetComponentInChildren<Text> ().text = "You'll get " + TheGameConfig.NUM_LIFE_WHEN_BUY_LIFE + " hearts !";
 			m_objScreenNote.GetComponentInChildren<Button> ().GetComponentInChildren<Text> ().text = TheGameConfig.PRICE_WHEN_BUY_LIFE_AT_GAME_OVER.ToString();
 		} 
-		else if (pButton == m_buBuyLife) {
+		else if (pButton == m_buBuyLife && !m_bBuyingLife) {
 			TheAudio.Instance_So.Click (1f);
 			// Buying needs the price in gems or more; with fewer, the IAP screen opens and no gems
-			// are taken.
+			// are taken. A tap during the wait after buying is ignored.
 			if (TheGameConfig.PRICE_WHEN_BUY_LIFE_AT_GAME_OVER <= TheCoinAndGem.Instance.GEM_USER) 
 			{
 				// Gems are spent and saved at once, before the delayed reload, so closing the game
@@ -105,6 +107,7 @@ public class Screen_Lose : MonoBehaviour
 				TheBarTop.Instance.ShowGem ();
 				// The hearts are added only after the wait, so the gem animation can play while
 				// the popup is still showing.
+				m_bBuyingLife = true;
 				StartCoroutine (ReloadGameplay (2f));
 			} else 
 			{
@@ -150,6 +153,7 @@ public class Screen_Lose : MonoBehaviour
 	void OnEnable ()
 	{
 		m_objScreenNote.SetActive (false);
+		m_bBuyingLife = false;
 
 		// World and level are shown from 1, while the indexes count from 0.
 		string st = " Difficuft: " + TheGameConfig.GAME_DIFFICULT + ", World: "

@@ -47,7 +47,7 @@ public class Screen_Shop : MonoBehaviour
 				TheBarTop.Instance.ShowGem();
 				theChoosingPlayer.Bu_ChooseThisPlayer();
 				gameObject.SetActive(false);  
-			} else 
+			} else if (Main_Gameplay.Instance.m_thePlayerChoosingProperties.m_eLevel < ThePlayer.LEVEL.Level_7)
 			{
 				TheAudio.Instance_So.Sound_Propertier_LevelUp(1f);
 				TheCoinAndGem.Instance.GEM_USER = TheCoinAndGem.Instance.GEM_USER - m_iGemToBuy;
@@ -55,8 +55,7 @@ public class Screen_Shop : MonoBehaviour
 				TheBarTop.Instance.TurnOnAnimationText(m_iGemToBuy, false);
 				TheBarTop.Instance.ShowGem();
 
-				// Raises the enum one step. At Level_7 the level-up button is only greyed, and Buy
-				// itself does not check for the cap.
+				// Raises the enum one step. A player already at Level_7 is neither charged nor raised.
 				Main_Gameplay.Instance.m_thePlayerChoosingProperties.m_eLevel = Main_Gameplay.Instance.m_thePlayerChoosingProperties.m_eLevel + 1;
 				Main_Gameplay.Instance.m_thePlayerChoosingProperties.SetLevelForPlayer();
 				if (Main_Gameplay.Instance.m_thePlayerChoosingProperties.GetComponent<ThePlayer>().m_eLevel == ThePlayer.LEVEL.Level_7) {

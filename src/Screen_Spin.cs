@@ -88,28 +88,28 @@ public class Screen_Spin : MonoBehaviour {
 
     /// <summary>
     /// Each 45 degree sector maps to one track; only tracks 0, 2, 3 and 4 grant gems (2, 10, 15,
-    /// 50).
+    /// 50). The top bar runs the wait, so closing the wheel does not lose the gems.
     /// </summary>
     void GetGift(float pAngle) {
         if (pAngle < 45) {
             Debug.Log("Gift 1");
             CallTrack(0);
-            StartCoroutine(IE_AddGem(2));
+            TheBarTop.Instance.StartCoroutine(IE_AddGem(2));
         } else if (pAngle >= 45 && pAngle < 90) {
             Debug.Log("Gift 2");
             CallTrack(1);
         } else if (pAngle >= 90 && pAngle < 135) {
             Debug.Log("Gift 3");
             CallTrack(2);
-            StartCoroutine(IE_AddGem(10));
+            TheBarTop.Instance.StartCoroutine(IE_AddGem(10));
         } else if (pAngle >= 135 && pAngle < 180) {
             Debug.Log("Gift 4");
             CallTrack(3);
-            StartCoroutine(IE_AddGem(15));
+            TheBarTop.Instance.StartCoroutine(IE_AddGem(15));
         } else if (pAngle >= 180 && pAngle < 225) {
             Debug.Log("Gift 5");
             CallTrack(4);
-            StartCoroutine(IE_AddGem(50));
+            TheBarTop.Instance.StartCoroutine(IE_AddGem(50));
         } else if (pAngle >= 225 && pAngle < 270) {
             Debug.Log("Gift 6");
             CallTrack(5);

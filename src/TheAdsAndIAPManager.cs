@@ -63,6 +63,7 @@ public class TheAdsAndIAPManager : MonoBehaviour {
     }
 
     void RequestBanner() {
+        if (m_adsBannerView != null) m_adsBannerView.Destroy();
         // Create a 320x50 banner at the bottom of the screen.
         m_adsBannerView = new BannerView(m_strAdsIdBanner, AdSize.Banner, AdPosition.Bottom);
         // Create an empty ad request.
@@ -72,7 +73,7 @@ public class TheAdsAndIAPManager : MonoBehaviour {
     }
 
     public void ShowBanner() {
-        // A new BannerView is created on every call, and HideBanner only hides the latest one.
+        // A new BannerView replaces the last one, which is destroyed first.
         RequestBanner();
         m_adsBannerView.Show();
         Debug.Log("SHOWING BANNER");
@@ -85,6 +86,7 @@ public class TheAdsAndIAPManager : MonoBehaviour {
     }
 
     void RequestInterstitial() {
+        if (m_adsInterstitial != null) m_adsInterstitial.Destroy();
         // Create an interstitial.
         m_adsInterstitial = new InterstitialAd(m_strAdsIdInterstitial);
         // Create an empty ad request.

@@ -32,7 +32,7 @@ public class TheButtonLevel : MonoBehaviour {
 		} else {
 			if (m_iIndexLevel == 1) {
 				this.GetComponent<SpriteRenderer> ().sprite = Main_LevelSelection.Instance.m_arrSpiteButtonLevel [4];
-
+				m_bUnlockedLevel = true;
 			} else if (m_iIndexLevel > 1) {
 				// Slot m_iIndexLevel - 2 holds the previous level's stars.
 				if(Main_LevelSelection.Instance.m_ListStart [this.m_iIndexLevel - 2]>0){

@@ -457,9 +457,8 @@ public class TheEnemy : MonoBehaviour {
 	
 	public void HitButllet(int pDam){
 		m_iHeart -= pDam;
-		// Death needs health strictly below zero, so a hit that leaves exactly 0 only empties the
-		// bar.
-		if(m_iHeart < 0){
+		// A hit that leaves 0 health or less kills.
+		if(m_iHeart <= 0){
 			BeKill();
 		}else{
 			// 1f forces float division, e.g. 30 of 120 health gives a bar width of 0.25 instead of

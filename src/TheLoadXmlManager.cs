@@ -17,9 +17,9 @@ public class TheLoadXmlManager : MonoBehaviour {
 			textAsset = Resources.Load(PathOfDataGame(), typeof(TextAsset)) as TextAsset;	
 			xmlDoc.LoadXml(textAsset.text);
 		}catch{
-			
+			Debug.LogError("Can't load the level data: " + PathOfDataGame());
+			throw;
 		}
-		// If the load failed above, the document is empty and the lines below throw here instead.
 		XmlElement nodeOfLevel = xmlDoc.DocumentElement;
 
 		XmlNode myLevel = nodeOfLevel.ChildNodes[pLevel.m_iLevel];
@@ -101,14 +101,13 @@ public class TheLoadXmlManager : MonoBehaviour {
 	}
 
 	private static string PathOfDataGame(){
-		// Index 5 reads world 1's level data, while user data for index 5 has its own file.
 		switch(TheIndexLevelManager.INDEX_WORKD){
 			case 0: return ThePathDataManager.m_strPathWorld_1;
 			case 1: return ThePathDataManager.m_strPathWorld_2;
 			case 2: return ThePathDataManager.m_strPathWorld_3;
 			case 3: return ThePathDataManager.m_strPathWorld_4;
 			case 4: return ThePathDataManager.m_strPathWorld_5;
-			case 5: return ThePathDataManager.m_strPathWorld_1;
+			case 5: return ThePathDataManager.m_strPathWorld_6;
 		}
 		// Any other index returns an empty path, and the load above then fails.
 		return string.Empty;

@@ -50,7 +50,7 @@ public class TheRocket : MonoBehaviour {
 
 			TheAudio.Instance_So.Explosion (0.5f);
 
-			_mtheEnemy = m_tranTarget.GetComponent<TheEnemy> ();
+			_mtheEnemy = m_tranTarget != null ? m_tranTarget.GetComponent<TheEnemy> () : null;
 
 			// A dead enemy is only deactivated and keeps its place, so the rocket explodes there
 			// without hitting it again.

@@ -133,13 +133,15 @@ public class GameplayTests : GameTest
         Assert.Equal(TheGameConfig.DAM_SOLDIER_LEVEL_3, _soldier.m_iDamBullet);
         Assert.Equal(0, Game.m_iCurrentCoin);
 
-        for (int i = 0; i < 4; i++) {
+        for (int i = 0; i < 3; i++) {
             Do("click Button_LevelUp");
             Assert.True(Shown("Screen_Shop"));
             Do("click Button_ShopBuy");
         }
+        // The level-up skill reaches the cap while the shop waits: the shop then takes nothing.
+        Do("wait 13", "click Button_LevelUp", "click Button_LevelUpSkill", "wait 0.1", "click Button_ShopBuy", "click Button_ShopBack", "tap -5 0.5");
         Assert.Equal(ThePlayer.LEVEL.Level_7, _soldier.m_eLevel);
-        Assert.Equal(6, Gems);
+        Assert.Equal(7, Gems);
         Assert.Equal(Color.gray, Find("Button_LevelUp").GetComponent<Image>().color);
         Do("click Button_LevelUp");
         Assert.False(Shown("Screen_Shop"));
@@ -293,12 +295,14 @@ public class GameplayTests : GameTest
         Do("click Button_BuyLifeNote");
         Assert.Equal("You'll get 50 hearts !", TextOf("Text_Note"));
         Assert.Equal("10", TextOf("Button_BuyLife_Text"));
-        Do("click Button_BuyLife", "wait 2.1");
-        Assert.Equal(0, Gems);
+        TheCoinAndGem.Instance.GEM_USER = 20;
+        Do("click Button_BuyLife", "click Button_BuyLife", "wait 2.1");
+        Assert.Equal(10, Gems);
         Assert.Equal(50, Game.m_iCurrentHeart);
         Assert.Equal(PLAYING, TheGameStatus.Instance.m_eGamestatus);
         Assert.False(Shown("Screen_Lose"));
 
+        TheCoinAndGem.Instance.GEM_USER = 0;
         Game.m_iCurrentHeart = 1;
         PlayUntil(TheGameStatus.GAME_STATUS.Losing);
         Do("click Button_BuyLifeNote", "click Button_BuyLife");
@@ -366,6 +370,8 @@ public class GameplayTests : GameTest
         Assert.Equal(1, Count("banner shown"));
         Do("click Button_Resume");
         Assert.Equal(1, Count("banner hidden"));
+        Do("click Button_Pause", "click Button_Resume");
+        Assert.Equal(1, Count("banner destroyed"));
         Game.m_iCurrentHeart = 1;
         PlayUntil(TheGameStatus.GAME_STATUS.Losing);
         Do("wait 1.6");

@@ -60,7 +60,7 @@ public class MenuTests : GameTest
     {
         ToWorldSelection();
         Assert.True(Shown("Screen_DailyGift"));
-        Do("click Button_Gift_2", "wait 1");
+        Do("click Button_Gift_2", "wait 1", "click Button_Gift_1", "click Button_Gift_2");
         string _strMessage = TextOf("Text_Message");
         Assert.Matches("^You get (5|10|15) GEMS!$", _strMessage);
         Assert.Equal(10, Gems);
@@ -69,6 +69,7 @@ public class MenuTests : GameTest
         Assert.Equal(Gems.ToString(), TextOf("Text_Gem"));
         Do("wait 2");
         Assert.False(Shown("Screen_DailyGift"));
+        Assert.Equal(10 + int.Parse(_strMessage.Split(' ')[2]), Gems);
         Do("click Button_TopBack", "wait 6");
         Assert.False(Shown("Screen_DailyGift"));
     }

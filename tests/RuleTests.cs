@@ -57,17 +57,15 @@ public class RuleTests : GameTest
     }
 
     [Fact]
-    public void An_enemy_dies_below_zero_health_but_not_at_zero()
+    public void An_enemy_dies_when_a_hit_leaves_it_zero_health()
     {
         ToGameplay();
         Do("click Button_Start", "wait 1");
         TheEnemy _enemy = All<TheEnemy>()[0];
         _enemy.HitButllet(75);
         Assert.Equal(0.5f, _enemy.m_tranBarHeart.GetChild(0).localScale.x);
-        _enemy.HitButllet(75);
         Assert.True(_enemy.gameObject.activeSelf);
-        Assert.Equal(0, _enemy.m_tranBarHeart.GetChild(0).localScale.x);
-        _enemy.HitButllet(1);
+        _enemy.HitButllet(75);
         Assert.False(_enemy.gameObject.activeSelf);
         Assert.Equal(1, Game.m_iKilled);
         Assert.Equal(180 + TheEnemyConfig.PRICE_ENEMY_OF_SOLIDER, Game.m_iCurrentCoin);
@@ -104,7 +102,8 @@ public class RuleTests : GameTest
         Do("click Button_LuckyWheel");
         Screen_Spin _spin = Find("Screen_Spin").GetComponent<Screen_Spin>();
         typeof(Screen_Spin).GetMethod("GetGift", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(_spin, new object[] { pAngle });
-        Do("wait 1.1");
+        // Closed before the gems come.
+        Do("click Button_SpinBack", "wait 1.1");
         Assert.Equal(1.3f, Find("Track_" + pTrack).transform.localScale.x, 3);
         Assert.Equal(10 + pGems, Gems);
     }

@@ -38,6 +38,12 @@ namespace GoogleMobileAds.Api
             m_bShowing = false;
             Console.WriteLine("AdMob: banner hidden");
         }
+
+        public void Destroy()
+        {
+            m_bLoaded = m_bShowing = false;
+            Console.WriteLine("AdMob: banner destroyed");
+        }
     }
 
     public class InterstitialAd
@@ -57,6 +63,8 @@ namespace GoogleMobileAds.Api
             m_bLoaded = false;
             Console.WriteLine("AdMob: interstitial shown");
         }
+
+        public void Destroy() { m_bLoaded = false; }
     }
 
     public class AdFailedToLoadEventArgs : EventArgs { }
