@@ -113,8 +113,8 @@ public static class Prefabs
     {
         GameObject _obj = Obj("Level", s_tranHolder);
         ThePrefabLevel _level = _obj.AddComponent<ThePrefabLevel>();
-        _level.m_iIIIINumOfRoad = 2;
-        _level.m_iIIIINumOfWave = 6;
+        _level.m_iNumOfRoad = 2;
+        _level.m_iNumOfWave = 6;
         _level.m_bSoldier = _level.m_bTank_1 = _level.m_bCar_1 = _level.m_bAirplane_1 = true;
 
         GameObject _objBackground = Obj("Background", _obj.transform);

@@ -158,19 +158,19 @@ public class Main_Gameplay : MonoBehaviour {
             return;
         }
         Debug.Log("LOAD WAVE!");
-        m_txtWave.text = (m_iCurrentWave + 1) + " / " + (m_thePrefabLevel.m_iIIIINumOfWave).ToString();
+        m_txtWave.text = (m_iCurrentWave + 1) + " / " + (m_thePrefabLevel.m_iNumOfWave).ToString();
         if (m_iTotalEnemyOnWave > 0) {
             return;
         }
-        // The wave index is zero-based, so the final wave is m_iIIIINumOfWave - 1. Calling again
+        // The wave index is zero-based, so the final wave is m_iNumOfWave - 1. Calling again
         // after it, with the game not lost, counts as a win.
-        if (m_iCurrentWave < m_thePrefabLevel.m_iIIIINumOfWave - 1) {
+        if (m_iCurrentWave < m_thePrefabLevel.m_iNumOfWave - 1) {
             m_iCurrentWave++;
             if (m_txtWave) {
-                m_txtWave.text = (m_iCurrentWave + 1) + " / " + (m_thePrefabLevel.m_iIIIINumOfWave).ToString();
+                m_txtWave.text = (m_iCurrentWave + 1) + " / " + (m_thePrefabLevel.m_iNumOfWave).ToString();
             }
             m_objBoardWave.SetActive(true);
-            if (m_iCurrentWave < m_thePrefabLevel.m_iIIIINumOfWave - 1) {
+            if (m_iCurrentWave < m_thePrefabLevel.m_iNumOfWave - 1) {
                 m_objBoardWave.GetComponentInChildren<Text>().text = "Wave " + (m_iCurrentWave + 1);
             }
             else {
@@ -207,7 +207,7 @@ public class Main_Gameplay : MonoBehaviour {
             // marked full. If every road is full it ends at NumOfRoad + 1, and that matches no
             // road case below.
             int m_iUseRoad = 1;
-            for (int p = 0; p < m_thePrefabLevel.m_iIIIINumOfRoad; p++) {
+            for (int p = 0; p < m_thePrefabLevel.m_iNumOfRoad; p++) {
                 if (m_thePrefabLevel.m_arrRoadFullCheck[p]) {
                     m_iUseRoad++;
                 }

@@ -6,7 +6,7 @@ public class TheLevel : MonoBehaviour {
 
 	public int m_iLevel;
 	public int m_iWorld;
-	public int M_iNumOfWaveOnThisLevel;
+	public int m_iNumOfWaveOnThisLevel;
 
 	public List<TheWave> m_listTheWave;
 	

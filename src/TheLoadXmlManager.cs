@@ -23,8 +23,8 @@ public class TheLoadXmlManager : MonoBehaviour {
 		XmlElement nodeOfLevel = xmlDoc.DocumentElement;
 
 		XmlNode myLevel = nodeOfLevel.ChildNodes[pLevel.m_iLevel];
-		pLevel.M_iNumOfWaveOnThisLevel = myLevel.ChildNodes.Count;
-		for(int i=0; i<pLevel.M_iNumOfWaveOnThisLevel; i++){
+		pLevel.m_iNumOfWaveOnThisLevel = myLevel.ChildNodes.Count;
+		for(int i=0; i<pLevel.m_iNumOfWaveOnThisLevel; i++){
 			XmlNode EachWave = myLevel.ChildNodes[i];
 			TheWave thisWave = new TheWave();
 			thisWave.Init();

@@ -8,8 +8,8 @@ public class ThePrefabLevel : MonoBehaviour {
 	Transform m_tranThis;
 	int m_iCurrentCoin = 40;// default
 
-	public int m_iIIIINumOfRoad = 1;
-	public int m_iIIIINumOfWave = 4;
+	public int m_iNumOfRoad = 1;
+	public int m_iNumOfWave = 4;
 	public int[] m_arrNumOfRoadOnWave;
 	public bool[] m_arrRoadFullCheck;
 
@@ -38,7 +38,7 @@ public class ThePrefabLevel : MonoBehaviour {
 	void Start()
 	{
 		// Starting coins scale with wave count, replacing the default 40.
-		m_iCurrentCoin = m_iIIIINumOfWave * TheGameConfig.COIN_PER_WAVE;
+		m_iCurrentCoin = m_iNumOfWave * TheGameConfig.COIN_PER_WAVE;
 
 		m_thePrefabLevel = GetComponent<ThePrefabLevel> ();
 		m_tranThis = GetComponent<Transform> ();
@@ -47,7 +47,7 @@ public class ThePrefabLevel : MonoBehaviour {
 		Main_Gameplay.Instance.AddCoinAndShowOutText (m_iCurrentCoin);
 
 		// Wave label starts at the first wave.
-		Main_Gameplay.Instance.m_txtWave.text = "1 / " + m_iIIIINumOfWave;
+		Main_Gameplay.Instance.m_txtWave.text = "1 / " + m_iNumOfWave;
 
 		// Unit must run before anything spawns enemies from m_listEnemyOnThisLevel.
 		Unit ();
@@ -127,8 +127,8 @@ public class ThePrefabLevel : MonoBehaviour {
 	/// </summary>
 	void ConfigWave()
 	{
-		m_arrRoadFullCheck = new bool[m_iIIIINumOfRoad];
-		m_arrNumOfRoadOnWave = new int[m_iIIIINumOfWave];
+		m_arrRoadFullCheck = new bool[m_iNumOfRoad];
+		m_arrNumOfRoadOnWave = new int[m_iNumOfWave];
 
 		for (int i = 0; i < m_arrNumOfRoadOnWave.Length; i++) {
 
@@ -138,7 +138,7 @@ public class ThePrefabLevel : MonoBehaviour {
 			} else {
 				
 				// Road counts above 4 match no case and leave later waves at 0 roads.
-				switch (m_iIIIINumOfRoad) {
+				switch (m_iNumOfRoad) {
 				case 1:
 					
 					m_arrNumOfRoadOnWave [i] = 1;
@@ -147,7 +147,7 @@ public class ThePrefabLevel : MonoBehaviour {
 					
 					// With 2 roads and 4 waves the split is at index 2: waves 0-1 use 1 road, 2-3
 					// use 2.
-					if (i < (int)(m_iIIIINumOfWave * 0.5f)) {
+					if (i < (int)(m_iNumOfWave * 0.5f)) {
 						m_arrNumOfRoadOnWave [i] = 1;
 					}else{
 						m_arrNumOfRoadOnWave [i] = 2;
@@ -155,9 +155,9 @@ public class ThePrefabLevel : MonoBehaviour {
 					break;
 				case 3:
 					
-					if (i < (int)(m_iIIIINumOfWave * 0.3f)) {
+					if (i < (int)(m_iNumOfWave * 0.3f)) {
 						m_arrNumOfRoadOnWave [i] = 1;
-					}else if(i >= (int)(m_iIIIINumOfWave * 0.3f) && i < (int)(m_iIIIINumOfWave * 0.6f)) {
+					}else if(i >= (int)(m_iNumOfWave * 0.3f) && i < (int)(m_iNumOfWave * 0.6f)) {
 						m_arrNumOfRoadOnWave [i] = 2;
 
 					}else{
@@ -166,12 +166,12 @@ public class ThePrefabLevel : MonoBehaviour {
 					break;
 				case 4:
 					
-					if (i < (int)(m_iIIIINumOfWave * 0.25f)) {
+					if (i < (int)(m_iNumOfWave * 0.25f)) {
 						m_arrNumOfRoadOnWave [i] = 1;
-					}else if(i >= (int)(m_iIIIINumOfWave * 0.25f) && i < (int)(m_iIIIINumOfWave * 0.5f)) {
+					}else if(i >= (int)(m_iNumOfWave * 0.25f) && i < (int)(m_iNumOfWave * 0.5f)) {
 						m_arrNumOfRoadOnWave [i] = 2;
 
-					}else if(i >= (int)(m_iIIIINumOfWave * 0.5f) && i < (int)(m_iIIIINumOfWave * 0.75f)) {
+					}else if(i >= (int)(m_iNumOfWave * 0.5f) && i < (int)(m_iNumOfWave * 0.75f)) {
 						m_arrNumOfRoadOnWave [i] = 3;
 
 					}else{

@@ -457,7 +457,7 @@ public class GameplayTests : GameTest
         TheLevel.Instance.LoadLevel();
         Assert.Equal(0, TheLevel.Instance.m_iWorld);
         Assert.Equal(0, TheLevel.Instance.m_iLevel);
-        Assert.Equal(1, TheLevel.Instance.M_iNumOfWaveOnThisLevel);
+        Assert.Equal(1, TheLevel.Instance.m_iNumOfWaveOnThisLevel);
         TheRoad _road = TheLevel.Instance.m_listTheWave[0].m_theRoad[0];
         Assert.Equal("Soldier", _road.m_NameEnemy);
         Assert.Equal(1, _road.m_iIdOfRoad);

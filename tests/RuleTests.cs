@@ -31,8 +31,8 @@ public class RuleTests : GameTest
     {
         ToWorldSelection();
         ThePrefabLevel _level = Resources.Load<GameObject>("Data/Levels/World_1/Level_1").GetComponent<ThePrefabLevel>();
-        _level.m_iIIIINumOfRoad = pRoads;
-        _level.m_iIIIINumOfWave = pWaves;
+        _level.m_iNumOfRoad = pRoads;
+        _level.m_iNumOfWave = pWaves;
         OpenLevel1();
         Assert.Equal(pExpected, Game.m_thePrefabLevel.m_arrNumOfRoadOnWave);
         Assert.Equal(pRoads, Game.m_thePrefabLevel.m_arrRoadFullCheck.Length);
