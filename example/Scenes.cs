@@ -105,9 +105,9 @@ public static class Scenes
     {
         Screen_DailyGift _gift = Add<Screen_DailyGift>(Hidden(Obj("Screen_DailyGift", pCanvas)));
         Label("Text_DailyGift", _gift.transform, "DAILY GIFT: PICK A BOX");
-        _gift.M_bButton1 = Button("Button_Gift_1", _gift.transform);
-        _gift.M_bButton2 = Button("Button_Gift_2", _gift.transform);
-        _gift.M_bButton3 = Button("Button_Gift_3", _gift.transform);
+        _gift.m_buButton1 = Button("Button_Gift_1", _gift.transform);
+        _gift.m_buButton2 = Button("Button_Gift_2", _gift.transform);
+        _gift.m_buButton3 = Button("Button_Gift_3", _gift.transform);
         _gift.m_objMess = Obj("Message", _gift.transform);
         Label("Text_Message", _gift.m_objMess.transform);
         return _gift.gameObject;
@@ -231,8 +231,8 @@ public static class Scenes
             _track.m_txtGem = Label("Text_Gem_" + e, _obj.transform);
             _track.m_txtPrice = Label("Text_Price_" + e, _obj.transform);
         }
-        _iap.M_txtSeccess = Label("Text_Success", t, "SUCCESS !");
-        Hidden(Timed(_iap.M_txtSeccess.gameObject, 1.5f));
+        _iap.m_txtSeccess = Label("Text_Success", t, "SUCCESS !");
+        Hidden(Timed(_iap.m_txtSeccess.gameObject, 1.5f));
         return _iap.gameObject;
     }
 
@@ -382,9 +382,9 @@ public static class Scenes
         _tutorial.m_imSprite = Obj("Slide", t).AddComponent<Image>();
         _tutorial.m_imSprite.sprite = _tutorial.m_arrSpriteTutorial[0];
         _tutorial.m_txtContent = Label("Text_Tutorial", t, "HOW TO GET OUR SOLDIERS !");
-        Button("Button_Next", t, "NEXT", out _tutorial.m_buNext, _tutorial.Button_Next);
-        Button("Button_Back", t, "BACK", out _tutorial.m_buBack, _tutorial.Button_Back);
-        Button("Button_Skip", t, "SKIP", out _tutorial.m_buSkip, _tutorial.Button_Skip);
+        Button("Button_Next", t, "NEXT", out _tutorial.m_txtNext, _tutorial.Button_Next);
+        Button("Button_Back", t, "BACK", out _tutorial.m_txtBack, _tutorial.Button_Back);
+        Button("Button_Skip", t, "SKIP", out _tutorial.m_txtSkip, _tutorial.Button_Skip);
         return _tutorial.gameObject;
     }
 

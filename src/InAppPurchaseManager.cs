@@ -167,9 +167,9 @@ public class InAppPurchaseManager : MonoBehaviour, IStoreListener
 
             TheBarTop.Instance.TurnOnAnimationText(ThePriceConfig.SELL_COIN_1, true);
 
-            Screen_IAP.Instance.M_txtSeccess.gameObject.SetActive (false);
+            Screen_IAP.Instance.m_txtSeccess.gameObject.SetActive (false);
 
-            Screen_IAP.Instance.M_txtSeccess.gameObject.SetActive (true);
+            Screen_IAP.Instance.m_txtSeccess.gameObject.SetActive (true);
 
             GoogleAnalyticsV4.instance.LogEvent("IAP", "Buy Coin 01)", "", 0);
         }
@@ -181,9 +181,9 @@ public class InAppPurchaseManager : MonoBehaviour, IStoreListener
 
             TheBarTop.Instance.TurnOnAnimationText(ThePriceConfig.SELL_COIN_2, true);
 
-            Screen_IAP.Instance.M_txtSeccess.gameObject.SetActive (false);
+            Screen_IAP.Instance.m_txtSeccess.gameObject.SetActive (false);
 
-            Screen_IAP.Instance.M_txtSeccess.gameObject.SetActive (true);
+            Screen_IAP.Instance.m_txtSeccess.gameObject.SetActive (true);
 
             GoogleAnalyticsV4.instance.LogEvent("IAP", "Buy Coin 02", "", 0);
         }
@@ -195,9 +195,9 @@ public class InAppPurchaseManager : MonoBehaviour, IStoreListener
 
             TheBarTop.Instance.TurnOnAnimationText(ThePriceConfig.SELL_COIN_3, true);
 
-            Screen_IAP.Instance.M_txtSeccess.gameObject.SetActive (false);
+            Screen_IAP.Instance.m_txtSeccess.gameObject.SetActive (false);
 
-            Screen_IAP.Instance.M_txtSeccess.gameObject.SetActive (true);
+            Screen_IAP.Instance.m_txtSeccess.gameObject.SetActive (true);
 
             GoogleAnalyticsV4.instance.LogEvent("IAP", "Buy Coin 03", "", 0);
         }
@@ -209,9 +209,9 @@ public class InAppPurchaseManager : MonoBehaviour, IStoreListener
 
             TheBarTop.Instance.TurnOnAnimationText(ThePriceConfig.SELL_COIN_4, true);
 
-            Screen_IAP.Instance.M_txtSeccess.gameObject.SetActive (false);
+            Screen_IAP.Instance.m_txtSeccess.gameObject.SetActive (false);
 
-            Screen_IAP.Instance.M_txtSeccess.gameObject.SetActive (true);
+            Screen_IAP.Instance.m_txtSeccess.gameObject.SetActive (true);
 
             GoogleAnalyticsV4.instance.LogEvent("IAP", "Buy Coin 04", "", 0);
         }
@@ -223,9 +223,9 @@ public class InAppPurchaseManager : MonoBehaviour, IStoreListener
 
             TheBarTop.Instance.TurnOnAnimationText(ThePriceConfig.SELL_COIN_5, true);
 
-            Screen_IAP.Instance.M_txtSeccess.gameObject.SetActive (false);
+            Screen_IAP.Instance.m_txtSeccess.gameObject.SetActive (false);
 
-            Screen_IAP.Instance.M_txtSeccess.gameObject.SetActive (true);
+            Screen_IAP.Instance.m_txtSeccess.gameObject.SetActive (true);
 
             GoogleAnalyticsV4.instance.LogEvent("IAP", "Buy Coin 05", "", 0);
         }
@@ -237,9 +237,9 @@ public class InAppPurchaseManager : MonoBehaviour, IStoreListener
 
             TheBarTop.Instance.TurnOnAnimationText(ThePriceConfig.SELL_COIN_6, true);
 
-            Screen_IAP.Instance.M_txtSeccess.gameObject.SetActive (false);
+            Screen_IAP.Instance.m_txtSeccess.gameObject.SetActive (false);
 
-            Screen_IAP.Instance.M_txtSeccess.gameObject.SetActive (true);
+            Screen_IAP.Instance.m_txtSeccess.gameObject.SetActive (true);
 
             GoogleAnalyticsV4.instance.LogEvent("IAP", "Buy Coin 06", "", 0);
         }

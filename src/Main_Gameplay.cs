@@ -71,7 +71,7 @@ public class Main_Gameplay : MonoBehaviour {
     public Text m_txtWaveBattle;
     public Text m_txtPause;
     public Text m_txtBoardWave;
-  public float m_iBallandFactor = 1;
+  public float m_fBallandFactor = 1;
 
     /// <summary>
     /// One-time setup called from Start after ResetSize; resets base health to the configured
@@ -201,8 +201,8 @@ public class Main_Gameplay : MonoBehaviour {
         // Each pass of this loop spawns one group of enemies on its own road. From the fourth
         // group on, health is scaled by a balance factor that carries over into later waves.
         for (int i = 0; i < m_thePrefabLevel.m_arrNumOfRoadOnWave[m_iCurrentWave]; i++) {
-          if(i == 3) m_iBallandFactor = TheGameConfig.BALLAND_FACTOR_WAVE_3;
-          else if(i > 3) m_iBallandFactor = TheGameConfig.BALLAND_FACTOR_WAVE_4;
+          if(i == 3) m_fBallandFactor = TheGameConfig.BALLAND_FACTOR_WAVE_3;
+          else if(i > 3) m_fBallandFactor = TheGameConfig.BALLAND_FACTOR_WAVE_4;
             // m_iUseRoad is the one-based number of the first road not yet full, which is then
             // marked full. If every road is full it ends at NumOfRoad + 1, and that matches no
             // road case below.
@@ -349,7 +349,7 @@ public class Main_Gameplay : MonoBehaviour {
                 pTheEnemy.m_iHeart += m_pHesoBlood * m_iCurrentWave;
                 pTheEnemy.m_iHeart += (int)(pTheEnemy.m_iHeart * 1 * m_iDifficult);
               
-                pTheEnemy.m_iHeart = (int)(pTheEnemy.m_iHeart*m_iBallandFactor);
+                pTheEnemy.m_iHeart = (int)(pTheEnemy.m_iHeart*m_fBallandFactor);
             }
         }
     }

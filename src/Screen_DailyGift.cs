@@ -4,9 +4,9 @@ using UnityEngine.UI;
 
 public class Screen_DailyGift : MonoBehaviour
 {
-    public Button M_bButton1;
-    public Button M_bButton2;
-    public Button M_bButton3;
+    public Button m_buButton1;
+    public Button m_buButton2;
+    public Button m_buButton3;
 
     public GameObject m_objMess;
 
@@ -17,9 +17,9 @@ public class Screen_DailyGift : MonoBehaviour
 
     void HearingButton()
     {
-        M_bButton1.onClick.AddListener(() => { SetButton(M_bButton1); });
-        M_bButton2.onClick.AddListener(() => { SetButton(M_bButton2); });
-        M_bButton3.onClick.AddListener(() => { SetButton(M_bButton3); });
+        m_buButton1.onClick.AddListener(() => { SetButton(m_buButton1); });
+        m_buButton2.onClick.AddListener(() => { SetButton(m_buButton2); });
+        m_buButton3.onClick.AddListener(() => { SetButton(m_buButton3); });
     }
 
     /// <summary>
@@ -32,35 +32,35 @@ public class Screen_DailyGift : MonoBehaviour
         if (m_objMess.activeSelf)
             return;
 
-        if (pButton == M_bButton1)
+        if (pButton == m_buButton1)
         {
-            M_bButton1.transform.localScale = Vector3.one * 1.1f;
-            M_bButton2.transform.localScale = Vector3.one * 0.9f;
-            M_bButton3.transform.localScale = Vector3.one * 0.9f;
+            m_buButton1.transform.localScale = Vector3.one * 1.1f;
+            m_buButton2.transform.localScale = Vector3.one * 0.9f;
+            m_buButton3.transform.localScale = Vector3.one * 0.9f;
 
-            M_bButton1.GetComponent<Image>().color = Color.white;
-            M_bButton2.GetComponent<Image>().color = Color.gray;
-            M_bButton3.GetComponent<Image>().color = Color.gray;
+            m_buButton1.GetComponent<Image>().color = Color.white;
+            m_buButton2.GetComponent<Image>().color = Color.gray;
+            m_buButton3.GetComponent<Image>().color = Color.gray;
         }
-        else if (pButton == M_bButton2)
+        else if (pButton == m_buButton2)
         {
-            M_bButton1.transform.localScale = Vector3.one * 0.9f;
-            M_bButton2.transform.localScale = Vector3.one * 1.1f;
-            M_bButton3.transform.localScale = Vector3.one * 0.9f;
+            m_buButton1.transform.localScale = Vector3.one * 0.9f;
+            m_buButton2.transform.localScale = Vector3.one * 1.1f;
+            m_buButton3.transform.localScale = Vector3.one * 0.9f;
 
-            M_bButton1.GetComponent<Image>().color = Color.gray;
-            M_bButton2.GetComponent<Image>().color = Color.white;
-            M_bButton3.GetComponent<Image>().color = Color.gray;
+            m_buButton1.GetComponent<Image>().color = Color.gray;
+            m_buButton2.GetComponent<Image>().color = Color.white;
+            m_buButton3.GetComponent<Image>().color = Color.gray;
         }
-        else if (pButton == M_bButton3)
+        else if (pButton == m_buButton3)
         {
-            M_bButton1.transform.localScale = Vector3.one * 0.9f;
-            M_bButton2.transform.localScale = Vector3.one * 0.9f;
-            M_bButton3.transform.localScale = Vector3.one * 1.1f;
+            m_buButton1.transform.localScale = Vector3.one * 0.9f;
+            m_buButton2.transform.localScale = Vector3.one * 0.9f;
+            m_buButton3.transform.localScale = Vector3.one * 1.1f;
 
-            M_bButton1.GetComponent<Image>().color = Color.gray;
-            M_bButton2.GetComponent<Image>().color = Color.gray;
-            M_bButton3.GetComponent<Image>().color = Color.white;
+            m_buButton1.GetComponent<Image>().color = Color.gray;
+            m_buButton2.GetComponent<Image>().color = Color.gray;
+            m_buButton3.GetComponent<Image>().color = Color.white;
         }
 
         Button_Gift();
@@ -93,13 +93,13 @@ public class Screen_DailyGift : MonoBehaviour
         m_objMess.SetActive(false);
 
         transform.SetAsLastSibling();
-        M_bButton1.transform.localScale = Vector3.one;
-        M_bButton2.transform.localScale = Vector3.one;
-        M_bButton3.transform.localScale = Vector3.one;
+        m_buButton1.transform.localScale = Vector3.one;
+        m_buButton2.transform.localScale = Vector3.one;
+        m_buButton3.transform.localScale = Vector3.one;
 
-        M_bButton1.GetComponent<Image>().color = Color.white;
-        M_bButton2.GetComponent<Image>().color = Color.white;
-        M_bButton3.GetComponent<Image>().color = Color.white;
+        m_buButton1.GetComponent<Image>().color = Color.white;
+        m_buButton2.GetComponent<Image>().color = Color.white;
+        m_buButton3.GetComponent<Image>().color = Color.white;
     }
 
     IEnumerator GetCoinAndClose(int pCoin)

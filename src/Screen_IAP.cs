@@ -19,7 +19,7 @@ public class Screen_IAP : MonoBehaviour
     public Sprite m_spCoin;
     public Sprite m_spBoosts;
     public Image m_imTitle;
-    public Text M_txtSeccess;
+    public Text m_txtSeccess;
     private TheGameStatus.GAME_STATUS m_CurrentGameStatus;
 
     void Awake()

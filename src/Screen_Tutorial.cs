@@ -5,12 +5,12 @@ public class Screen_Tutorial : MonoBehaviour {
     public Sprite[] m_arrSpriteTutorial;
     public Image m_imSprite;
     int m_fIndex;
-    public Text m_txtContent, m_buNext, m_buBack, m_buSkip;
+    public Text m_txtContent, m_txtNext, m_txtBack, m_txtSkip;
 
     void Start() {
-        m_buNext.fontSize = Screen.width / 35;
-        m_buBack.fontSize = Screen.width / 35;
-        m_buSkip.fontSize = Screen.width / 35;
+        m_txtNext.fontSize = Screen.width / 35;
+        m_txtBack.fontSize = Screen.width / 35;
+        m_txtSkip.fontSize = Screen.width / 35;
     }
 
     void OnEnable() {

@@ -149,8 +149,8 @@ public class TheAdsAndIAPManager : MonoBehaviour {
                         TheBarTop.Instance.TurnOnAnimationText(ThePriceConfig.FREE_COIN_WHEN_COMPLETE_VIDEO_ADS, true);
                         // Turning the message off and on again restarts its animation on each
                         // reward.
-                        Screen_IAP.Instance.M_txtSeccess.gameObject.SetActive(false);
-                        Screen_IAP.Instance.M_txtSeccess.gameObject.SetActive(true);
+                        Screen_IAP.Instance.m_txtSeccess.gameObject.SetActive(false);
+                        Screen_IAP.Instance.m_txtSeccess.gameObject.SetActive(true);
                     }
                     break;
                 }

@@ -29,7 +29,7 @@ public class TheAudio : MonoBehaviour {
 	public AudioClip m_auExplosion;
 	public AudioClip m_auLostBlood;
 	public AudioClip [] m_auSoldierEnemyDie;
-	public AudioClip M_auWIN;
+	public AudioClip m_auWIN;
 	public AudioClip m_auLOSE;
 	public AudioClip m_auStar;
 	public AudioClip m_auGunMachine;
@@ -231,7 +231,7 @@ public class TheAudio : MonoBehaviour {
 		// Stops the music instance before the result jingle so the two do not overlap; requires
 		// Instance_Mu to exist.
 		Instance_Mu.Stop();
-		PlayOneShot(this.M_auWIN, pVolume);
+		PlayOneShot(this.m_auWIN, pVolume);
 	}
 
 	public void Sound_LOSE (float pVolume) {

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 /// <summary>
 /// Enemy that walks a route of waypoints, pays m_iCoin times the coin multiplier when killed, and
-/// costs the base m_iDam health if it reaches the end (airplane-tagged enemies cost nothing).
+/// costs the base m_fDam health if it reaches the end (airplane-tagged enemies cost nothing).
 /// </summary>
 public class TheEnemy : MonoBehaviour {
 
@@ -19,7 +19,7 @@ public class TheEnemy : MonoBehaviour {
 	private float m_fSpeedRotation;
 
 	private int m_iIndexRoad = 0;
-	public float m_iDam;
+	public float m_fDam;
 
 	public Transform m_tranBarHeart; 
 	public Transform m_tranShadow, m_tranRender;
@@ -202,7 +202,7 @@ public class TheEnemy : MonoBehaviour {
 			case ENEMY_TYPE.Soldier:
 			m_fSpeedMovable = TheEnemyConfig.SPEED_MOVABLE_OF_SOLIDER;
 			m_fSpeedRotation = TheEnemyConfig.SPEED_ROTATION_OF_SOLIDER;
-			m_iDam = TheEnemyConfig.DAM_OF_SOLIDER;
+			m_fDam = TheEnemyConfig.DAM_OF_SOLIDER;
 			m_iCoin = TheEnemyConfig.PRICE_ENEMY_OF_SOLIDER;
 			m_vScaleShadow = Vector3.one * 0.5f;
 			break;
@@ -212,7 +212,7 @@ public class TheEnemy : MonoBehaviour {
 			TheAudio.Instance_So.Play_Sound_Tank ();
 			m_fSpeedMovable = TheEnemyConfig.SPEED_MOVABLE_OF_TANK_1;
 			m_fSpeedRotation = TheEnemyConfig.SPEED_ROTATION_OF_TANK_1;
-			m_iDam = TheEnemyConfig.DAM_OF_TANK_1;
+			m_fDam = TheEnemyConfig.DAM_OF_TANK_1;
 			m_iCoin = TheEnemyConfig.PRICE_ENEMY_OF_TANK_1;
 			m_vScaleShadow = Vector3.one;
 			break;
@@ -222,7 +222,7 @@ public class TheEnemy : MonoBehaviour {
 			TheAudio.Instance_So.Play_Sound_Tank();
 			m_fSpeedMovable = TheEnemyConfig.SPEED_MOVABLE_OF_TANK_2;
 			m_fSpeedRotation = TheEnemyConfig.SPEED_ROTATION_OF_TANK_2;
-			m_iDam = TheEnemyConfig.DAM_OF_TANK_2;
+			m_fDam = TheEnemyConfig.DAM_OF_TANK_2;
 			m_iCoin = TheEnemyConfig.PRICE_ENEMY_OF_TANK_2;
 			m_vScaleShadow = Vector3.one;
 			break;
@@ -232,7 +232,7 @@ public class TheEnemy : MonoBehaviour {
 			TheAudio.Instance_So.Play_Sound_Tank ();
 			m_fSpeedMovable = TheEnemyConfig.SPEED_MOVABLE_OF_TANK_3;
 			m_fSpeedRotation = TheEnemyConfig.SPEED_ROTATION_OF_TANK_3;
-			m_iDam = TheEnemyConfig.DAM_OF_TANK_3;
+			m_fDam = TheEnemyConfig.DAM_OF_TANK_3;
 			m_iCoin = TheEnemyConfig.PRICE_ENEMY_OF_TANK_3;
 			m_vScaleShadow = Vector3.one;
 			break;
@@ -242,7 +242,7 @@ public class TheEnemy : MonoBehaviour {
 			TheAudio.Instance_So.Play_Sound_Tank ();
 			m_fSpeedMovable = TheEnemyConfig.SPEED_MOVABLE_OF_TANK_4;
 			m_fSpeedRotation = TheEnemyConfig.SPEED_ROTATION_OF_TANK_4;
-			m_iDam = TheEnemyConfig.DAM_OF_TANK_4;
+			m_fDam = TheEnemyConfig.DAM_OF_TANK_4;
 			m_iCoin = TheEnemyConfig.PRICE_ENEMY_OF_TANK_4;
 			m_vScaleShadow = Vector3.one;
 			break;
@@ -253,7 +253,7 @@ public class TheEnemy : MonoBehaviour {
 			TheAudio.Instance_So.Play_Sound_Tank ();
 			m_fSpeedMovable = TheEnemyConfig.SPEED_MOVABLE_OF_TANK_5;
 			m_fSpeedRotation = TheEnemyConfig.SPEED_ROTATION_OF_TANK_5;
-			m_iDam = TheEnemyConfig.DAM_OF_TANK_5;
+			m_fDam = TheEnemyConfig.DAM_OF_TANK_5;
 			m_iCoin = TheEnemyConfig.PRICE_ENEMY_OF_TANK_5;
 			m_vScaleShadow = Vector3.one;
 			break;
@@ -263,7 +263,7 @@ public class TheEnemy : MonoBehaviour {
 			TheAudio.Instance_So.Play_Sound_Airplane ();
 			m_fSpeedMovable = TheEnemyConfig.SPEED_MOVABLE_OF_AIRPLANE_1;
 			m_fSpeedRotation = TheEnemyConfig.SPEED_ROTATION_OF_AIRPLANE_1;
-			m_iDam = TheEnemyConfig.DAM_OF_AIRPLANE_1;
+			m_fDam = TheEnemyConfig.DAM_OF_AIRPLANE_1;
 			m_iCoin = TheEnemyConfig.PRICE_ENEMY_OF_AIRPLANE_1;
 			// Airplanes get a zero shadow scale; their explosion uses the airplane effect rather
 			// than the shadow one.
@@ -275,7 +275,7 @@ public class TheEnemy : MonoBehaviour {
 			TheAudio.Instance_So.Play_Sound_Airplane ();
 			m_fSpeedMovable = TheEnemyConfig.SPEED_MOVABLE_OF_AIRPLANE_2;
 			m_fSpeedRotation = TheEnemyConfig.SPEED_ROTATION_OF_AIRPLANE_2;
-			m_iDam = TheEnemyConfig.DAM_OF_AIRPLANE_2;
+			m_fDam = TheEnemyConfig.DAM_OF_AIRPLANE_2;
 			m_iCoin = TheEnemyConfig.PRICE_ENEMY_OF_AIRPLANE_2;
 			m_vScaleShadow = Vector3.zero;
 			break;
@@ -285,7 +285,7 @@ public class TheEnemy : MonoBehaviour {
 			TheAudio.Instance_So.Play_Sound_Airplane ();
 			m_fSpeedMovable = TheEnemyConfig.SPEED_MOVABLE_OF_AIRPLANE_3;
 			m_fSpeedRotation = TheEnemyConfig.SPEED_ROTATION_OF_AIRPLANE_3;
-			m_iDam = TheEnemyConfig.DAM_OF_AIRPLANE_3;
+			m_fDam = TheEnemyConfig.DAM_OF_AIRPLANE_3;
 			m_iCoin = TheEnemyConfig.PRICE_ENEMY_OF_AIRPLANE_3;
 			m_vScaleShadow = Vector3.zero;
 			break;
@@ -295,7 +295,7 @@ public class TheEnemy : MonoBehaviour {
 			TheAudio.Instance_So.Play_Sound_Airplane ();
 			m_fSpeedMovable = TheEnemyConfig.SPEED_MOVABLE_OF_AIRPLANE_4;
 			m_fSpeedRotation = TheEnemyConfig.SPEED_ROTATION_OF_AIRPLANE_4;
-			m_iDam = TheEnemyConfig.DAM_OF_AIRPLANE_4;
+			m_fDam = TheEnemyConfig.DAM_OF_AIRPLANE_4;
 			m_iCoin = TheEnemyConfig.PRICE_ENEMY_OF_AIRPLANE_4;
 			m_vScaleShadow = Vector3.zero;
 			break;
@@ -305,7 +305,7 @@ public class TheEnemy : MonoBehaviour {
 			TheAudio.Instance_So.Play_Sound_Car ();
 			m_fSpeedMovable = TheEnemyConfig.SPEED_MOVABLE_OF_CAR_1;
 			m_fSpeedRotation = TheEnemyConfig.SPEED_ROTATION_OF_CAR_1;
-			m_iDam = TheEnemyConfig.DAM_OF_CAR_1;
+			m_fDam = TheEnemyConfig.DAM_OF_CAR_1;
 			m_iCoin = TheEnemyConfig.PRICE_ENEMY_OF_CAR_1;
 			m_vScaleShadow = Vector3.one;
 			break;
@@ -315,7 +315,7 @@ public class TheEnemy : MonoBehaviour {
 			TheAudio.Instance_So.Play_Sound_Car ();
 			m_fSpeedMovable = TheEnemyConfig.SPEED_MOVABLE_OF_CAR_2;
 			m_fSpeedRotation = TheEnemyConfig.SPEED_ROTATION_OF_CAR_2;
-			m_iDam = TheEnemyConfig.DAM_OF_CAR_2;
+			m_fDam = TheEnemyConfig.DAM_OF_CAR_2;
 			m_iCoin = TheEnemyConfig.PRICE_ENEMY_OF_CAR_2;
 			m_vScaleShadow = Vector3.one;
 			break;
@@ -325,7 +325,7 @@ public class TheEnemy : MonoBehaviour {
 			TheAudio.Instance_So.Play_Sound_Car ();
 			m_fSpeedMovable = TheEnemyConfig.SPEED_MOVABLE_OF_CAR_3;
 			m_fSpeedRotation = TheEnemyConfig.SPEED_ROTATION_OF_CAR_3;
-			m_iDam = TheEnemyConfig.DAM_OF_CAR_3;
+			m_fDam = TheEnemyConfig.DAM_OF_CAR_3;
 			m_iCoin = TheEnemyConfig.PRICE_ENEMY_OF_CAR_3;
 			m_vScaleShadow = Vector3.one;
 			break;
@@ -335,7 +335,7 @@ public class TheEnemy : MonoBehaviour {
 			TheAudio.Instance_So.Play_Sound_Car ();
 			m_fSpeedMovable = TheEnemyConfig.SPEED_MOVABLE_OF_CAR_4;
 			m_fSpeedRotation = TheEnemyConfig.SPEED_ROTATION_OF_CAR_4;
-			m_iDam = TheEnemyConfig.DAM_OF_CAR_4;
+			m_fDam = TheEnemyConfig.DAM_OF_CAR_4;
 			m_iCoin = TheEnemyConfig.PRICE_ENEMY_OF_CAR_4;
 			m_vScaleShadow = Vector3.one;
 			break;
@@ -394,8 +394,8 @@ public class TheEnemy : MonoBehaviour {
 		// Enemies tagged isEnemy_Airplane pass through without costing health or counting as a
 		// miss.
 		if(gameObject.tag != "isEnemy_Airplane"){
-			Main_Gameplay.Instance.m_iCurrentHeart -= (int)m_iDam;
-			ObjectPolling.Instance.ShowTextBlood((int)m_iDam);
+			Main_Gameplay.Instance.m_iCurrentHeart -= (int)m_fDam;
+			ObjectPolling.Instance.ShowTextBlood((int)m_fDam);
 			
 			// Health is clamped at 0 and the game switches to Losing on the enemy that empties it.
 			if(Main_Gameplay.Instance.m_iCurrentHeart <= 0){

@@ -14,7 +14,7 @@ public class TheHomeOfLevel : MonoBehaviour {
     /// </summary>
     void OnTriggerExit2D(Collider2D other) {
         if (other.tag == "isEnemy_Airplane") {
-            int _iDam = (int)other.GetComponent<TheEnemy>().m_iDam;
+            int _iDam = (int)other.GetComponent<TheEnemy>().m_fDam;
 
             ObjectPolling.Instance.ShowExploisionAtHomeByAirplane(this.transform.position);
             Main_Gameplay.Instance.m_iCurrentHeart -= _iDam;

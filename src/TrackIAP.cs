@@ -170,8 +170,8 @@ public class TrackIAP : MonoBehaviour {
                 TheBarTop.Instance.TurnOnAnimationText((int)m_iPRICE, false);
                 // Deactivating and then reactivating the success text fires its OnEnable again, so
                 // a repeat purchase restarts whatever runs on enable.
-                Screen_IAP.Instance.M_txtSeccess.gameObject.SetActive(false);
-                Screen_IAP.Instance.M_txtSeccess.gameObject.SetActive(true);
+                Screen_IAP.Instance.m_txtSeccess.gameObject.SetActive(false);
+                Screen_IAP.Instance.m_txtSeccess.gameObject.SetActive(true);
                 switch (m_eTyle)
                 {
                     case TYLE.Exploision:
