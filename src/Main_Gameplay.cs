@@ -53,7 +53,7 @@ public class Main_Gameplay : MonoBehaviour {
     public GameObject m_objCircle;
    public int m_pHesoBlood;
 
-    float m_iDifficult;
+    float m_fDifficult;
     TheEnemy pTheEnemy;
 
     public ThePlayer m_thePlayerChoosingProperties;
@@ -102,17 +102,17 @@ public class Main_Gameplay : MonoBehaviour {
           break;
         
       }
-        // m_iDifficult is later multiplied into enemy health, so a difficulty outside 0..2 leaves
+        // m_fDifficult is later multiplied into enemy health, so a difficulty outside 0..2 leaves
         // it at 0 and adds no extra health.
         switch (TheGameConfig.GAME_DIFFICULT) {
             case 0:
-                m_iDifficult = TheGameConfig.GAME_DIFFICULT_EASY;
+                m_fDifficult = TheGameConfig.GAME_DIFFICULT_EASY;
                 break;
             case 1:
-                m_iDifficult = TheGameConfig.GAME_DIFFICULT_NORMAL;
+                m_fDifficult = TheGameConfig.GAME_DIFFICULT_NORMAL;
                 break;
             case 2:
-                m_iDifficult = TheGameConfig.GAME_DIFFICULT_HARD;
+                m_fDifficult = TheGameConfig.GAME_DIFFICULT_HARD;
                 break;
         }
        
@@ -203,24 +203,24 @@ public class Main_Gameplay : MonoBehaviour {
         for (int i = 0; i < m_thePrefabLevel.m_arrNumOfRoadOnWave[m_iCurrentWave]; i++) {
           if(i == 3) m_fBallandFactor = TheGameConfig.BALLAND_FACTOR_WAVE_3;
           else if(i > 3) m_fBallandFactor = TheGameConfig.BALLAND_FACTOR_WAVE_4;
-            // m_iUseRoad is the one-based number of the first road not yet full, which is then
+            // _iUseRoad is the one-based number of the first road not yet full, which is then
             // marked full. If every road is full it ends at NumOfRoad + 1, and that matches no
             // road case below.
-            int m_iUseRoad = 1;
+            int _iUseRoad = 1;
             for (int p = 0; p < m_thePrefabLevel.m_iNumOfRoad; p++) {
                 if (m_thePrefabLevel.m_arrRoadFullCheck[p]) {
-                    m_iUseRoad++;
+                    _iUseRoad++;
                 }
                 if (!m_thePrefabLevel.m_arrRoadFullCheck[p]) {
                     m_thePrefabLevel.m_arrRoadFullCheck[p] = true;
                     break;
                 }
             }
-            int m_iRandom;
+            int _iRandom;
 
             // The first wave always spawns the first enemy type in the level list.
             if (m_iCurrentWave == 0) {
-                m_iRandom = UnityEngine.Random.Range(TheGameConfig.NUM_SOLDIER_ENEMY_WAVE_0_MIN, TheGameConfig.NUM_SOLDIER_ENEMY_WAVE_0_MAX);
+                _iRandom = UnityEngine.Random.Range(TheGameConfig.NUM_SOLDIER_ENEMY_WAVE_0_MIN, TheGameConfig.NUM_SOLDIER_ENEMY_WAVE_0_MAX);
                 m_objEnemy = m_thePrefabLevel.m_listEnemyOnThisLevel[0];
             }
             else {
@@ -241,11 +241,11 @@ public class Main_Gameplay : MonoBehaviour {
                 }
 
                 if (m_objEnemy.name == "Soldier") {
-                    m_iRandom = UnityEngine.Random.Range(TheGameConfig.NUM_SOLDIER_ENEMY_EVERY_WAVE_MIN, TheGameConfig.NUM_SOLDIER_ENEMY_EVERY_WAVE_MAX);
+                    _iRandom = UnityEngine.Random.Range(TheGameConfig.NUM_SOLDIER_ENEMY_EVERY_WAVE_MIN, TheGameConfig.NUM_SOLDIER_ENEMY_EVERY_WAVE_MAX);
                 }
                 else {
                     TheAudio.Instance_Mu.Sound_TankMove();
-                    m_iRandom = UnityEngine.Random.Range(TheGameConfig.NUM_ENEMY_EVERY_WAVE_MIN, TheGameConfig.NUM_ENEMY_EVERY_WAVE_MAX);
+                    _iRandom = UnityEngine.Random.Range(TheGameConfig.NUM_ENEMY_EVERY_WAVE_MIN, TheGameConfig.NUM_ENEMY_EVERY_WAVE_MAX);
                 }
             }
 
@@ -312,7 +312,7 @@ public class Main_Gameplay : MonoBehaviour {
                     break;
             }
             // The loop uses <=, so a count of n spawns n + 1 enemies.
-            for (int j = 0; j <= m_iRandom; j++) {
+            for (int j = 0; j <= _iRandom; j++) {
                 // Enemies are created off-screen at (40, 40); their road sets the real path.
                 pEnemy = (GameObject)Instantiate(m_objEnemy, new Vector2(40, 40), Quaternion.identity);
                 pTheEnemy = pEnemy.GetComponent<TheEnemy>();
@@ -321,7 +321,7 @@ public class Main_Gameplay : MonoBehaviour {
                     pTheEnemy.m_eRoad = TheEnemy.ROAD.Road_Air;
                 }
                 else {
-                    switch (m_iUseRoad) {
+                    switch (_iUseRoad) {
                         case 1:
                             pTheEnemy.m_eRoad = TheEnemy.ROAD.Road_1;
                             break;
@@ -347,7 +347,7 @@ public class Main_Gameplay : MonoBehaviour {
                 // difficulty 0.5 give 120, then 180, then 180 * factor. Each step truncates to
                 // int.
                 pTheEnemy.m_iHeart += m_pHesoBlood * m_iCurrentWave;
-                pTheEnemy.m_iHeart += (int)(pTheEnemy.m_iHeart * 1 * m_iDifficult);
+                pTheEnemy.m_iHeart += (int)(pTheEnemy.m_iHeart * 1 * m_fDifficult);
               
                 pTheEnemy.m_iHeart = (int)(pTheEnemy.m_iHeart*m_fBallandFactor);
             }
@@ -450,10 +450,10 @@ public class Main_Gameplay : MonoBehaviour {
             }
             else {
                 TheGameStatus.Instance.m_objShop.SetActive(true);
-                Screen_Shop x = TheGameStatus.Instance.m_objShop.GetComponent<Screen_Shop>();
-                x.m_bUpgrade = true;
-                x.m_iGemToBuy = ThePriceConfig.PRICE_GEM_TO_UP_EACH_LEVEL_EACH_OF_PLAYERS;
-                x.m_txtButGem.text = x.m_iGemToBuy.ToString();
+                Screen_Shop _screenShop = TheGameStatus.Instance.m_objShop.GetComponent<Screen_Shop>();
+                _screenShop.m_bUpgrade = true;
+                _screenShop.m_iGemToBuy = ThePriceConfig.PRICE_GEM_TO_UP_EACH_LEVEL_EACH_OF_PLAYERS;
+                _screenShop.m_txtButGem.text = _screenShop.m_iGemToBuy.ToString();
                 TheBarTop.Instance.m_txtGem.text = TheCoinAndGem.Instance.GEM_USER.ToString();
             }
 

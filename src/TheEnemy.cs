@@ -468,7 +468,7 @@ public class TheEnemy : MonoBehaviour {
 		}
 	}
 
-	bool m_oApplicationQuitting = false;
+	bool m_bApplicationQuitting = false;
 
 	 /// <summary>
 	 /// Runs for both kills and escapes, since both end in SetActive(false); the wave count drops
@@ -477,7 +477,7 @@ public class TheEnemy : MonoBehaviour {
 	 void OnDisable(){
 		// Skipped on quit and once Main_Gameplay is gone, so teardown order cannot touch destroyed
 		// singletons or load a wave.
-		if (m_oApplicationQuitting) { return; }
+		if (m_bApplicationQuitting) { return; }
 		if(!Main_Gameplay.Instance){ return; }
 
 		Main_Gameplay.Instance.m_iTotalEnemyOnWave --;
@@ -554,6 +554,6 @@ public class TheEnemy : MonoBehaviour {
 	}
 
 	void OnApplicationQuit() {
-		m_oApplicationQuitting = true;
+		m_bApplicationQuitting = true;
 	}
 }

@@ -13,14 +13,14 @@ public class TheRocket : MonoBehaviour {
 
 	public ThePlayer m_PlayerShotMe;
 
-	TheEnemy _mtheEnemy;
+	TheEnemy m_theEnemy;
 	Transform m_tranThis;
 
 	void Start()
 	{
 		// Assumes a target is set before the rocket's first enabled frame; Start runs only once,
 		// so reuse relies on the lookup in Move.
-		_mtheEnemy = m_tranTarget.gameObject.GetComponent<TheEnemy>();
+		m_theEnemy = m_tranTarget.gameObject.GetComponent<TheEnemy>();
 		m_tranThis = transform;
 	}
 
@@ -50,12 +50,12 @@ public class TheRocket : MonoBehaviour {
 
 			TheAudio.Instance_So.Explosion (0.5f);
 
-			_mtheEnemy = m_tranTarget != null ? m_tranTarget.GetComponent<TheEnemy> () : null;
+			m_theEnemy = m_tranTarget != null ? m_tranTarget.GetComponent<TheEnemy> () : null;
 
 			// A dead enemy is only deactivated and keeps its place, so the rocket explodes there
 			// without hitting it again.
-			if (_mtheEnemy != null && _mtheEnemy.gameObject.activeInHierarchy) {
-				_mtheEnemy.HitButllet (m_iDam);
+			if (m_theEnemy != null && m_theEnemy.gameObject.activeInHierarchy) {
+				m_theEnemy.HitButllet (m_iDam);
 			}
 
 			ObjectPolling.Instance.ShowFireBullet_Soldier (4, m_tranThis.position);
