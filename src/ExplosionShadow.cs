@@ -19,7 +19,7 @@ public class ExplosionShadow : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		m_fTime -= Time.deltaTime;
-		m_spriteRenderer.color = Color.white * m_fTime * 1 / m_fSetTime;
+		m_spriteRenderer.color = Color.white * m_fTime / m_fSetTime;
 		if(m_fTime <= 0)
 		{
 			m_fTime = m_fSetTime;

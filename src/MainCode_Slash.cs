@@ -21,7 +21,7 @@ public class MainCode_Slash : MonoBehaviour {
         else
         {
             m_imLogoSlash.sprite = m_spriLogoSoldatia;
-            m_imLogoSlash.transform.localScale = Vector3.one * 1;
+            m_imLogoSlash.transform.localScale = Vector3.one;
         }
        
     }

@@ -89,16 +89,13 @@ public class Main_Gameplay : MonoBehaviour {
         case 0:
           // Level prefabs are numbered from 1 while INDEX_LEVEL is zero-based, so index 0 loads
           // Level_1. A world index outside 0..2 loads nothing.
-          GameObject go = Resources.Load<GameObject>("Data/Levels/World_1/Level_"+(TheIndexLevelManager.INDEX_LEVEL+1));
-          Instantiate(go);
+          Instantiate(Resources.Load<GameObject>("Data/Levels/World_1/Level_"+(TheIndexLevelManager.INDEX_LEVEL+1)));
           break;
         case 1:
-          GameObject go2 = Resources.Load<GameObject>("Data/Levels/World_2/Level_"+(TheIndexLevelManager.INDEX_LEVEL+1));
-          Instantiate(go2);
+          Instantiate(Resources.Load<GameObject>("Data/Levels/World_2/Level_"+(TheIndexLevelManager.INDEX_LEVEL+1)));
           break;
         case 2:
-          GameObject go3 = Resources.Load<GameObject>("Data/Levels/World_3/Level_"+(TheIndexLevelManager.INDEX_LEVEL+1));
-          Instantiate(go3);
+          Instantiate(Resources.Load<GameObject>("Data/Levels/World_3/Level_"+(TheIndexLevelManager.INDEX_LEVEL+1)));
           break;
         
       }
@@ -314,7 +311,7 @@ public class Main_Gameplay : MonoBehaviour {
             // The loop uses <=, so a count of n spawns n + 1 enemies.
             for (int j = 0; j <= _iRandom; j++) {
                 // Enemies are created off-screen at (40, 40); their road sets the real path.
-                pEnemy = (GameObject)Instantiate(m_objEnemy, new Vector2(40, 40), Quaternion.identity);
+                pEnemy = Instantiate(m_objEnemy, new Vector2(40, 40), Quaternion.identity);
                 pTheEnemy = pEnemy.GetComponent<TheEnemy>();
 
                 if (m_objEnemy.tag == "isEnemy_Airplane") {
@@ -347,7 +344,7 @@ public class Main_Gameplay : MonoBehaviour {
                 // difficulty 0.5 give 120, then 180, then 180 * factor. Each step truncates to
                 // int.
                 pTheEnemy.m_iHeart += m_pHesoBlood * m_iCurrentWave;
-                pTheEnemy.m_iHeart += (int)(pTheEnemy.m_iHeart * 1 * m_fDifficult);
+                pTheEnemy.m_iHeart += (int)(pTheEnemy.m_iHeart * m_fDifficult);
               
                 pTheEnemy.m_iHeart = (int)(pTheEnemy.m_iHeart*m_fBallandFactor);
             }
@@ -501,7 +498,6 @@ public class Main_Gameplay : MonoBehaviour {
         TheTimeLife _tGroupPlayer = Instance.m_objGroupPlayer.GetComponent<TheTimeLife>();
         _tGroupPlayer.m_fTime = _tGroupPlayer.m_fTimeLife;
 
-        TheTimeLife _tCircle = Instance.m_objCircle.GetComponent<TheTimeLife>();
         Instance.m_objCircle.SetActive(true);
         Instance.m_objCircle.transform.position = m_raycastHit.collider.transform.position;
     }

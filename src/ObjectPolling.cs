@@ -76,10 +76,10 @@ public class ObjectPolling : MonoBehaviour {
 
         // These four fields are replaced by one scene instance each. After this point they hold
         // single reusable objects, not prefabs.
-        m_preProperties = Instantiate(m_preProperties, HIDE_POSION, Quaternion.identity) as GameObject;
-        m_preSmockingBuilding = Instantiate(m_preSmockingBuilding, HIDE_POSION, Quaternion.identity) as GameObject;
-        m_objEffLevelUp = Instantiate(m_objEffLevelUp, HIDE_POSION, Quaternion.identity) as GameObject;
-        m_preHomeExplosionByAirplane = Instantiate(m_preHomeExplosionByAirplane, HIDE_POSION, Quaternion.identity) as GameObject;
+        m_preProperties = Instantiate(m_preProperties, HIDE_POSION, Quaternion.identity);
+        m_preSmockingBuilding = Instantiate(m_preSmockingBuilding, HIDE_POSION, Quaternion.identity);
+        m_objEffLevelUp = Instantiate(m_objEffLevelUp, HIDE_POSION, Quaternion.identity);
+        m_preHomeExplosionByAirplane = Instantiate(m_preHomeExplosionByAirplane, HIDE_POSION, Quaternion.identity);
     }
 
     /// <summary>
@@ -103,7 +103,7 @@ public class ObjectPolling : MonoBehaviour {
         m_arrEffLevelUp = new GameObject[p_iNumber];
         for (int i = 0; i < m_arrEffLevelUp.Length; i++)
         {
-            m_arrEffLevelUp[i] = Instantiate(m_objEffLevelUp, HIDE_POSION, Quaternion.identity) as GameObject;
+            m_arrEffLevelUp[i] = Instantiate(m_objEffLevelUp, HIDE_POSION, Quaternion.identity);
             m_arrEffLevelUp[i].transform.SetParent(this.transform);
         }
     }
@@ -126,7 +126,7 @@ public class ObjectPolling : MonoBehaviour {
         m_arrShadowExplosion = new GameObject[p_iNumber];
         for (int i = 0; i < m_arrShadowExplosion.Length; i++)
         {
-            m_arrShadowExplosion[i] = Instantiate(m_preShadowExplosion, HIDE_POSION, Quaternion.identity) as GameObject;
+            m_arrShadowExplosion[i] = Instantiate(m_preShadowExplosion, HIDE_POSION, Quaternion.identity);
             m_arrShadowExplosion[i].transform.SetParent(this.transform);
         }
     }
@@ -151,7 +151,7 @@ public class ObjectPolling : MonoBehaviour {
         m_arrExplosionAirplane = new GameObject[p_iNumber];
         for (int i = 0; i < m_arrExplosionAirplane.Length; i++)
         {
-            m_arrExplosionAirplane[i] = Instantiate(m_objExplosionAirplane, HIDE_POSION, Quaternion.identity) as GameObject;
+            m_arrExplosionAirplane[i] = Instantiate(m_objExplosionAirplane, HIDE_POSION, Quaternion.identity);
             m_arrExplosionAirplane[i].transform.SetParent(this.transform);
         }
     }
@@ -178,28 +178,28 @@ public class ObjectPolling : MonoBehaviour {
         m_arrFireBullet_Soldier = new GameObject[p_iNumber];
         for (int i = 0; i < m_arrFireBullet_Soldier.Length; i++)
         {
-            m_arrFireBullet_Soldier[i] = Instantiate(m_preFireBullet_Soldier, HIDE_POSION, Quaternion.identity) as GameObject;
+            m_arrFireBullet_Soldier[i] = Instantiate(m_preFireBullet_Soldier, HIDE_POSION, Quaternion.identity);
             m_arrFireBullet_Soldier[i].transform.SetParent(this.transform);
         }
 
         m_arrFireBullet_Canon = new GameObject[p_iNumber];
         for (int i = 0; i < m_arrFireBullet_Canon.Length; i++)
         {
-            m_arrFireBullet_Canon[i] = Instantiate(m_preFireBullet_Canon, HIDE_POSION, Quaternion.identity) as GameObject;
+            m_arrFireBullet_Canon[i] = Instantiate(m_preFireBullet_Canon, HIDE_POSION, Quaternion.identity);
             m_arrFireBullet_Canon[i].transform.SetParent(this.transform);
         }
 
         m_arrFireBullet_Airplane = new GameObject[p_iNumber];
         for (int i = 0; i < m_arrFireBullet_Canon.Length; i++)
         {
-            m_arrFireBullet_Airplane[i] = Instantiate(m_preFireBullet_Airplane, HIDE_POSION, Quaternion.identity) as GameObject;
+            m_arrFireBullet_Airplane[i] = Instantiate(m_preFireBullet_Airplane, HIDE_POSION, Quaternion.identity);
             m_arrFireBullet_Airplane[i].transform.SetParent(this.transform);
         }
 
         m_arrFireBullet_Rocket = new GameObject[p_iNumber];
         for (int i = 0; i < m_arrFireBullet_Canon.Length; i++)
         {
-            m_arrFireBullet_Rocket[i] = Instantiate(m_preFireBullet_Rocket, HIDE_POSION, Quaternion.identity) as GameObject;
+            m_arrFireBullet_Rocket[i] = Instantiate(m_preFireBullet_Rocket, HIDE_POSION, Quaternion.identity);
             m_arrFireBullet_Rocket[i].transform.SetParent(this.transform);
         }
     }
@@ -261,7 +261,7 @@ public class ObjectPolling : MonoBehaviour {
         m_arrCircleDistance = new GameObject[p_iNumber];
         for (int i = 0; i < m_arrCircleDistance.Length; i++)
         {
-            m_arrCircleDistance[i] = Instantiate(m_preCircleDistance, HIDE_POSION, Quaternion.identity) as GameObject;
+            m_arrCircleDistance[i] = Instantiate(m_preCircleDistance, HIDE_POSION, Quaternion.identity);
             m_arrCircleDistance[i].transform.SetParent(this.transform);
         }
     }

@@ -8,13 +8,13 @@ public class Screen_Loading : MonoBehaviour
 
     void Update()
     {
-        m_fTime -= Time.deltaTime * 1;
+        m_fTime -= Time.deltaTime;
         if (m_fTime <= 0)
         {
             Destroy(gameObject);
         }
         // Black RGB is kept while the alpha follows m_fTime. For example, starting at 1, the
         // overlay fades from opaque to clear over one second.
-        GetComponent<Image>().color = Color.black * m_fTime * 1;
+        GetComponent<Image>().color = Color.black * m_fTime;
     }
 }

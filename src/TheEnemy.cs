@@ -127,7 +127,7 @@ public class TheEnemy : MonoBehaviour {
 			if(m_tranShadow!=null){ m_tranShadow.position = (Vector2)m_tranRender.position + m_vShadow;}
 			// m_fHeSo_Freeze scales animation, movement and the start delay together, so a freeze
 			// of 0 stops all three.
-			if(m_ani){ m_ani.speed = 1f * TheSkillManager.Instance.m_fHeSo_Freeze; }
+			if(m_ani){ m_ani.speed = TheSkillManager.Instance.m_fHeSo_Freeze; }
 		} 
 	}
 
@@ -420,7 +420,7 @@ public class TheEnemy : MonoBehaviour {
 		if(m_eExtra == EXTRA.BringSoldier){
 			for (int i=0; i<m_iNumBringSoldier;i++)
 			{
-				GameObject gameObj = GameObject.Instantiate(Main_Gameplay.Instance.m_objSoldier, transform.position, Quaternion.identity) as GameObject;
+				GameObject gameObj = GameObject.Instantiate(Main_Gameplay.Instance.m_objSoldier, transform.position, Quaternion.identity);
 				TheEnemy theEnemy = gameObj.GetComponent<TheEnemy>();
 				theEnemy.m_iIndexRoad = m_iIndexRoad;
 				theEnemy.pNextPoision = pNextPoision;

@@ -3,7 +3,7 @@ using UnityEngine;
 public class TheHomeOfLevel : MonoBehaviour {
 
 	void Start () {
-        GameObject _preLight = (GameObject)Instantiate(ObjectPolling.Instance.m_objLight,
+        Instantiate(ObjectPolling.Instance.m_objLight,
                             this.transform.position,
                             Quaternion.Euler(this.transform.eulerAngles));
     }

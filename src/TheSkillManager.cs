@@ -63,8 +63,8 @@ public class TheSkillManager : MonoBehaviour {
         ListenButton();
         // Replaces the prefab reference with a scene copy placed at the object tagged "isHome".
         // With no such object the lookup gives null and this line throws.
-        m_objSkillHomeDefense = Instantiate(m_objSkillHomeDefense, GameObject.FindGameObjectWithTag("isHome").transform.position, Quaternion.identity) as GameObject;
-		m_objSkillLevelUp = Instantiate(m_objSkillLevelUp) as GameObject;
+        m_objSkillHomeDefense = Instantiate(m_objSkillHomeDefense, GameObject.FindGameObjectWithTag("isHome").transform.position, Quaternion.identity);
+		m_objSkillLevelUp = Instantiate(m_objSkillLevelUp);
         ResizeFont();
     }
 

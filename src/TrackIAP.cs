@@ -26,7 +26,7 @@ public class TrackIAP : MonoBehaviour {
     }
     public TYLE m_eTyle; 
     int m_iGEM_TO_SELL;
-    float m_iPRICE;
+    int m_iPRICE;
     public Text m_txtGem;
     public Text m_txtPrice;
 
@@ -162,12 +162,12 @@ public class TrackIAP : MonoBehaviour {
             else if (TheCoinAndGem.Instance.GEM_USER >= m_iPRICE)
             {
                 // Thay doi so Gem hien tai.
-                TheCoinAndGem.Instance.GEM_USER -= (int)m_iPRICE;
+                TheCoinAndGem.Instance.GEM_USER -= m_iPRICE;
                 // Gems are taken and saved before the skill is added, and only when the balance
                 // covers the price.
                 TheCoinAndGem.Instance.SaveGemUser(TheCoinAndGem.Instance.GEM_USER);
                 TheBarTop.Instance.ShowGem();
-                TheBarTop.Instance.TurnOnAnimationText((int)m_iPRICE, false);
+                TheBarTop.Instance.TurnOnAnimationText(m_iPRICE, false);
                 // Deactivating and then reactivating the success text fires its OnEnable again, so
                 // a repeat purchase restarts whatever runs on enable.
                 Screen_IAP.Instance.m_txtSeccess.gameObject.SetActive(false);
