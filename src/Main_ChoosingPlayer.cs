@@ -32,13 +32,13 @@ public class Main_ChoosingPlayer : MonoBehaviour
             }
             else
             {
-                // Short of coins: open the shop in upgrade mode, preset to buy one gem.
+                // Short of coins: open the shop in upgrade mode, preset to the upgrade's gem price.
                 Screen_Shop objShopTemp = TheGameStatus.Instance.m_objShop.GetComponent<Screen_Shop>();
                 objShopTemp.m_bUpgrade = true;
                 TheGameStatus.Instance.m_objShop.SetActive(true);
 
-                objShopTemp.m_iGemToBuy = 1;
-                objShopTemp.m_txtButGem.text = "1";
+                objShopTemp.m_iGemToBuy = ThePriceConfig.PRICE_GEM_TO_UP_EACH_LEVEL_EACH_OF_PLAYERS;
+                objShopTemp.m_txtButGem.text = ThePriceConfig.PRICE_GEM_TO_UP_EACH_LEVEL_EACH_OF_PLAYERS.ToString();
                 TheBarTop.Instance.m_txtGem.text = TheCoinAndGem.Instance.GEM_USER.ToString();
             }
         }        

@@ -79,8 +79,8 @@ public class Main_Gameplay : MonoBehaviour {
     /// </summary>
     void Unit() {
         Application.targetFrameRate = 60;
-        // A negative sleep timeout keeps the screen from dimming during play.
-        Screen.sleepTimeout = -1;
+        // Keeps the screen from dimming during play.
+        Screen.sleepTimeout = SleepTimeout.NeverSleep;
 
         m_iCurrentHeart = TheGameConfig.BLOOD_PLAYER;
         m_txtCurrentHeart.text = m_iCurrentHeart.ToString();
