@@ -128,8 +128,8 @@ public class TheAdsAndIAPManager : MonoBehaviour {
         }
     }
 
-    void HandleShowResult(ShowResult resultt) {
-        switch (resultt) {
+    void HandleShowResult(ShowResult result) {
+        switch (result) {
             case ShowResult.Finished:
                 {
                     Debug.Log("The ad was successfully shown.");
